@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class clSubMenu : MonoBehaviour {
+
+    // menu name
+    public string pMenuName;
+
+    // shadow instance
+    public clFadeShadow pShadowInstance;
+
+    // attach a shadow to the camera
+    public void AttachShadow()
+    {
+        GameObject shadowInstance = Instantiate(clMenuManager.GetInstance().SubMenuShadowPrefab.gameObject) as GameObject;
+        shadowInstance.transform.position += new Vector3(0f, 0f, 10f);
+        pShadowInstance = shadowInstance.GetComponent<clFadeShadow>();
+    }
+    
+    // remove the shadow
+    public void RemoveShadow()
+    {
+        if (pShadowInstance != null)
+            pShadowInstance.RequestfadeOut();
+    }
+
+    // spring in components
+    public virtual void SpringInComponents()
+    { }
+    
+    // spring out components
+    public virtual void SpringOutComponents()
+    { }
+
+    public virtual void RegisterObservers()
+    { }
+
+    public virtual void UnRegisterObservers()
+    { }
+}
