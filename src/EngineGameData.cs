@@ -230,6 +230,7 @@ public class clGameDefs
 
 	public const int cGAME_ELEMENT_PROJECTILE = 100;
 	public const int cGAME_ELEMENT_PARTICLE = 101;
+	public enum enTypeIndex { Trap = cGAME_ELEMENT_HAZARD }
 
 	/// <summary>
 	/// Compared as exact strings against tags defined in the Unity project; "MainCamera" is Unity's

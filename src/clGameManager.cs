@@ -197,7 +197,7 @@ public class clGameManager : MonoBehaviour
     private void mPlayGame()
     {
         clGameData.mReset();
-        clGameData.pGame.pMode = (pTutorial == true)? clGameData.enGameMode.Tutorial : clGameData.enGameMode.Run;
+        clGameData.pGame.pMode = (pTutorial == true)? clGameData.enGameMode.Tutorial : clGameData.enGameMode.Normal;
 
         mCreateEngine();
         mCreateHUD();
@@ -562,7 +562,7 @@ public class clGameManager : MonoBehaviour
     //--
     public void mEventPauseBtMainMenu()
     {
-        clGameData.pGame.pActive = false;
+        clGameData.pGame.pRunning = false;
         clGameRefs.pSoundManager.mReset();
         clGameRefs.pEngine.pScript.mEnabled(false);
 

@@ -88,9 +88,9 @@ public class clHazard_A : clHazard
         pShadowRenderer.material.color = new Color(1, 1, 1, 0);
         pShadowFloor.gameObject.SetActive(false);
 
-        // This works out to 0.5 minus pSpeed times 0.125, e.g. pSpeed 2 gives a 0.25 s shadow
+        // This works out to 0.5 minus aSpeed times 0.125, e.g. aSpeed 2 gives a 0.25 s shadow
         // fade.
-        float lDuration = pSpeed * 0.25f / 2.0f;
+        float lDuration = aSpeed * 0.25f / 2.0f;
         float lDelay = lDuration - 0.25f;
         pShadowDuration = 0.25f - lDelay;
 

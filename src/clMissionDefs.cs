@@ -29,10 +29,10 @@ public class clMissionDefs
         new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_SCORE_50_POINTS_CUBE_STAR,	MISSION_EVENT_SCORE, 			false, false, string.Empty,		1, 	50,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	40,		clMissionCallbacks.MCB_Execute_X_Times_With_Character, 	false, string.Empty),
         new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_COMPLETE_10_CHALLENGES,		MISSION_EVENT_CHALLENGE_COMPLETED,true , false, string.Empty, 	10, 	0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	-1,		clMissionCallbacks.MCB_Execute_X_Times, 					true , string.Empty),
         new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_COMPLETE_25_CHALLENGES,		MISSION_EVENT_CHALLENGE_COMPLETED,true , false, string.Empty, 	25, 	0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	-1,		clMissionCallbacks.MCB_Execute_X_Times, 					true , string.Empty),
-        new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_COMPLETE_ALL_CHALLENGES,	MISSION_EVENT_CHALLENGE_COMPLETED,true , false, string.Empty, 	51, 	0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	-1,		clMissionCallbacks.MCB_Execute_X_Times, 					true, string.Empty),
+        new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_COMPLETE_ALL_CHALLENGES,	MISSION_EVENT_CHALLENGE_COMPLETED,true , false, string.Empty, 	50, 	0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	-1,		clMissionCallbacks.MCB_Execute_X_Times, 					true, string.Empty),
         new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_UNLOCK_5_CHARACTERS,			MISSION_EVENT_CHARACTER_UNLOCK,	true , false, string.Empty, 	5, 		0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	-1,		clMissionCallbacks.MCB_Execute_X_Times, 					true , string.Empty),
         new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_UNLOCK_20_CHARACTERS,		MISSION_EVENT_CHARACTER_UNLOCK,	true , false, string.Empty, 	20, 	0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	-1,		clMissionCallbacks.MCB_Execute_X_Times, 					true , string.Empty),
-        new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_UNLOCK_ALL_CHARACTERS,		MISSION_EVENT_CHARACTER_UNLOCK,	true , false, string.Empty, 	46, 	0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	-1,		clMissionCallbacks.MCB_Execute_X_Times, 					true, string.Empty),
+        new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_UNLOCK_ALL_CHARACTERS,		MISSION_EVENT_CHARACTER_UNLOCK,	true , false, string.Empty, 	45, 	0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	-1,		clMissionCallbacks.MCB_Execute_X_Times, 					true, string.Empty),
         new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_PLAY_WITH_CUBE_DICE,		MISSION_EVENT_PLAY_WITH_CHARACTER, false, false, string.Empty,  1, 		0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	28,		clMissionCallbacks.MCB_Execute_X_Times_With_Character, 	false, string.Empty),
         new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_PLAY_WITH_CUBE_8_BALL,		MISSION_EVENT_PLAY_WITH_CHARACTER, false, false, string.Empty,  1, 		0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	41,		clMissionCallbacks.MCB_Execute_X_Times_With_Character, 	false, string.Empty),
         new stMissionDefinition(MISSION_CLASS_A, clMissionLocStrings.cMSTR_PLAY_WITH_CUBE_INFINITY,		MISSION_EVENT_PLAY_WITH_CHARACTER, false, false, string.Empty,  1, 		0,0,0,				MISSION_REWARD_TYPE_COINS,			REWARD_LV_1,	39,		clMissionCallbacks.MCB_Execute_X_Times_With_Character, 	false, string.Empty),
@@ -87,6 +87,7 @@ public class clMissionDefs
     public const int MISSION_EVENT_PLAY_GAME = 13;
 
     public const int KNOWN_MISSION_EVENT_TYPES_COUNT = 14;
+    public static class enEvent { public const int GamePass = MISSION_EVENT_AVOID_HAZARD; }
 
     public const int MISSION_RESULT_NOT_RELEVANT        = -1;
     public const int MISSION_RESULT_NOT_COMPLETED       = 0;

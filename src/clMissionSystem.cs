@@ -374,7 +374,7 @@ public class clMissionSystem : MonoBehaviour
 	// Important: eventName is a MISSION_EVENT, not a missionID/slotID!
 	// paramCount behaviour is for mission to use or ignore depending on their logic and CHANGABLE
 	// paramData is a context realted buffer that might be CHANGABLE
-	public static int NotifyMissionEvent( int eventName, int paramCount, UnityEngine.Object paramData )
+	public static int NotifyMissionEvent( int eventName, int paramCount, UnityEngine.Object paramData = null )
 	{
 		int						completionFlag			= -1;
 		int						returnCode				= -1;

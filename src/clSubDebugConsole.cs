@@ -119,7 +119,7 @@ public class clSubDebugConsole : clSubMenu
 	
 	public void NTF_BTN_BACK()
 	{
-		clGameRefs.pMenuManager.pScript.RequestClearMenu() ;
+		clGameRefs.pMenuManager.pScript.RequestMenuIndex( 0 ) ;
 	}
 
 	

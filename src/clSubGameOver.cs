@@ -228,6 +228,8 @@ public class clSubGameOver : clSubMenu
 		base.RegisterObservers();
 		
 		clNotificationCenter.AddObserver(this, "NTF_GO_MENU_BTN");
+		clNotificationCenter.AddObserver(this, "NTF_GO_PLAY_AGAIN_BTN");
+		clNotificationCenter.AddObserver(this, "NTF_GO_SHOP_BTN");
 		clNotificationCenter.AddObserver(this, "NTF_GAME_CENTER");
 		clNotificationCenter.AddObserver(this, "NTF_SOCIAL_SHARE_BEST_NEW");
 		clNotificationCenter.AddObserver(this, "NTF_SOCIAL_SHARE_DEFAULT");
@@ -251,6 +253,8 @@ public class clSubGameOver : clSubMenu
 		base.UnRegisterObservers();
 		
 		clNotificationCenter.RemoveObserver(this, "NTF_GO_MENU_BTN");
+		clNotificationCenter.RemoveObserver(this, "NTF_GO_PLAY_AGAIN_BTN");
+		clNotificationCenter.RemoveObserver(this, "NTF_GO_SHOP_BTN");
 		clNotificationCenter.RemoveObserver(this, "NTF_GAME_CENTER");
 		clNotificationCenter.RemoveObserver(this, "NTF_SOCIAL_SHARE_BEST_NEW");
 		clNotificationCenter.RemoveObserver(this, "NTF_SOCIAL_SHARE_DEFAULT");
@@ -566,9 +570,6 @@ public class clSubGameOver : clSubMenu
 
 	public void NTF_HIGH_SCORE_SHARE_COMPLETE()
 	{
-		//SEND MISSION EVENT
-		clMissionSystem.NotifyMissionEvent((int)clMissionEventManager.enBroadcastEvents.EVENT_FB_SHARE_HISCORE_COMPLETED,1,null);
-		
 		if(!isExpectingShareReward)
 		{
 			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,string.Empty,clLocStrings.cLST_POPUP_MSG_SCORE_SHARED[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],string.Empty);	
@@ -640,6 +641,28 @@ public class clSubGameOver : clSubMenu
 		//Solicita back
 		clGameRefs.pGameManager.mEventGameOverBtMainMenu();
 	}
+
+	public void NTF_GO_PLAY_AGAIN_BTN()
+	{
+		CutTheCrap();
+		
+		clGameRefs.pAdManager.mCtrlShow(false);
+		
+		clGameRefs.pMenuManager.pScript.RequestClearMenu();
+
+		clGameRefs.pGameManager.mEventGameOverBtPlayAgain();
+	}
+
+	public void NTF_GO_SHOP_BTN()
+	{
+		CutTheCrap();
+		
+		clGameRefs.pAdManager.mCtrlShow(false);
+		
+		clGameRefs.pMenuManager.pScript.RequestClearMenu();
+
+		clGameRefs.pGameManager.mEventBtShop();
+	}
 	#endregion
 
 	#region GAME CENTER AND TWITTER
@@ -670,6 +693,8 @@ public class clSubGameOver : clSubMenu
 								+ clLocStrings.cLST_SHARE_CAN_YOU_BEAT_MY_SCORE[(int)clGameData.pLocalization.pLanguageIdx] + " "; 
 		
 		clAndroidTools.ShareScreenshot(gameIconShare, _lscoreText + "market://details?id=com.telbetor.spiraltower", "Spiral Tower");
+		//SEND MISSION EVENT
+		clMissionSystem.NotifyMissionEvent((int)clMissionEventManager.enBroadcastEvents.EVENT_FB_SHARE_HISCORE_COMPLETED,1,null);
 				
 		//ANDROID FIX - Sometimes the facebook crash
 		if(isExpectingShareReward)

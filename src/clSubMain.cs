@@ -172,9 +172,9 @@ public class clSubMain : clSubMenu{
 
     void mChangeAudioSetting()
     {
-        // always turn on first
-        clGameRefs.pSoundManager.mSetSoundCapabilities(true);
-        clGameRefs.pSoundManager.mSetMusicCapabilities(true);
+        bool lOn = !clGameRefs.pSoundManager.mGetSoundCapabilities();
+        clGameRefs.pSoundManager.mSetSoundCapabilities(lOn);
+        clGameRefs.pSoundManager.mSetMusicCapabilities(lOn);
         SetSfxState();
 
         // play a test sound
@@ -259,7 +259,7 @@ public class clSubMain : clSubMenu{
     {
         #if UNITY_EDITOR
         #elif UNITY_ANDROID
-        Application.OpenURL("market://details?id=com.example.spiraltower");
+        Application.OpenURL(clGameDefs.cRATE_APP_URL_ADR);
         #elif UNITY_IOS
         Application.OpenURL("market://details?id=com.example.spiraltower");
         #endif

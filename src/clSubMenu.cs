@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class clSubMenu : MonoBehaviour {
 
+    protected const float SUBMENU_INTERVAL_MULT = 0.1f;    // stagger step of spring delays
     // menu name
     public string pMenuName;
 

@@ -1,0 +1,38 @@
+// Stand-in for the Unity engine's Bounds: an axis-aligned box (written from Unity's public docs).
+
+namespace UnityEngine
+{
+	public struct Bounds
+	{
+		Vector3 mCenter;
+		Vector3 mExtents;
+
+		public Bounds(Vector3 center, Vector3 size) { mCenter = center; mExtents = size * 0.5f; }
+
+		public Vector3 center { get { return mCenter; } set { mCenter = value; } }
+		public Vector3 extents { get { return mExtents; } set { mExtents = value; } }
+		public Vector3 size { get { return mExtents * 2f; } set { mExtents = value * 0.5f; } }
+		public Vector3 min { get { return mCenter - mExtents; } }
+		public Vector3 max { get { return mCenter + mExtents; } }
+
+		public bool Contains(Vector3 point)
+		{
+			Vector3 lMin = min, lMax = max;
+			return point.x >= lMin.x && point.x <= lMax.x && point.y >= lMin.y && point.y <= lMax.y && point.z >= lMin.z && point.z <= lMax.z;
+		}
+
+		public bool Intersects(Bounds bounds)
+		{
+			Vector3 lMin = min, lMax = max, lOMin = bounds.min, lOMax = bounds.max;
+			return lMin.x <= lOMax.x && lMax.x >= lOMin.x && lMin.y <= lOMax.y && lMax.y >= lOMin.y && lMin.z <= lOMax.z && lMax.z >= lOMin.z;
+		}
+
+		public Vector3 ClosestPoint(Vector3 point)
+		{
+			Vector3 lMin = min, lMax = max;
+			return new Vector3(Mathf.Clamp(point.x, lMin.x, lMax.x), Mathf.Clamp(point.y, lMin.y, lMax.y), Mathf.Clamp(point.z, lMin.z, lMax.z));
+		}
+
+		public override string ToString() { return "Center: " + mCenter + ", Extents: " + mExtents; }
+	}
+}

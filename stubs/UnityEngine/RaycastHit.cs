@@ -1,0 +1,19 @@
+// Stand-in for the Unity engine's RaycastHit (written from the callers and Unity's public docs).
+
+namespace UnityEngine
+{
+	public struct RaycastHit
+	{
+		internal Vector3 mPoint;
+		internal Vector3 mNormal;
+		internal float mDistance;
+		internal Collider mCollider;
+
+		public Vector3 point { get { return mPoint; } set { mPoint = value; } }
+		public Vector3 normal { get { return mNormal; } set { mNormal = value; } }
+		public float distance { get { return mDistance; } set { mDistance = value; } }
+		public Collider collider { get { return mCollider; } }
+		public Transform transform { get { return mCollider == null ? null : mCollider.transform; } }
+		public Rigidbody rigidbody { get { return mCollider == null ? null : mCollider.attachedRigidbody; } }
+	}
+}

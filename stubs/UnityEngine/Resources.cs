@@ -1,0 +1,18 @@
+// Stand-in for the Unity engine's Resources: Load answers the assets the host registered (written from Unity's public docs).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		internal static readonly Dictionary<string, Object> sAssets = new Dictionary<string, Object>();
+
+		public static Object Load(string path)
+		{
+			Object lAsset;
+			return sAssets.TryGetValue(path, out lAsset) ? lAsset : null;
+		}
+
+		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine's Touch (written from the callers and Unity's public docs).
+
+namespace UnityEngine
+{
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
+		public int tapCount { get; set; }
+	}
+}
