@@ -15,6 +15,10 @@ public class Host
 	private static readonly Vector2 cMIDDLE = new Vector2(384f, 512f);
 	//--
 
+	//--
+	private bool pHolding;		// a finger rests on the play area (hold)
+	//--
+
 
 	//--
 	public Host(string aDataPath)
@@ -71,11 +75,14 @@ public class Host
 				return string.Empty;
 
 			case "hold":
-				EngineHost.TouchDown(cPLAY_AREA);
+				if (!pHolding)
+					EngineHost.TouchDown(cPLAY_AREA);
+				pHolding = true;
 				return string.Empty;
 
 			case "release":
 				EngineHost.TouchUp();
+				pHolding = false;
 				return string.Empty;
 
 			case "tap":
@@ -121,11 +128,23 @@ public class Host
 
 
 	//--
+	// one finger: a held one is lifted first (a frame), as a user would
+	private void mLift()
+	{
+		if (pHolding)
+		{
+			EngineHost.TouchUp();
+			EngineHost.Step(cFRAME);
+			pHolding = false;
+		}
+	}
+
 	// a touch and a lift over two frames on the button, then a frame for what it starts
 	private string mTap(string aName)
 	{
 		Vector2 lPoint;
 
+		mLift();
 		if (!mFindButton(aName, out lPoint))
 			return "no button: " + aName + "\n";
 
@@ -187,6 +206,7 @@ public class Host
 	//--
 	private void mSwipe(float aPixels)
 	{
+		mLift();
 		EngineHost.TouchDown(cMIDDLE);
 		EngineHost.Step(cFRAME);
 
@@ -208,7 +228,7 @@ public class Host
 	{
 		FieldInfo lField = aTarget.GetType().GetField(aField);
 		TextMesh lText = (lField == null) ? null : lField.GetValue(aTarget) as TextMesh;
-		return (lText == null) ? string.Empty : lText.text;
+		return (lText == null) ? string.Empty : lText.text.Replace('\n', ' ');
 	}
 
 	private static string mOnOff(bool aOn)

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's Camera: no rendering, only the data and the screen <-> world mapping
-// (written from the callers and Unity's public docs). Screen is 768 x 1024; the camera looks along its local +z.
+// Stand-in for the Unity engine's Camera: data and the screen <-> world mapping (written from the callers and Unity's public docs).
+// Nothing is rendered. Screen is 768 x 1024; the camera looks along its local +z.
 
 namespace UnityEngine
 {

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's Instantiate: clones a GameObject hierarchy the way Unity's serialization copies a prefab
-// (written from Unity's public docs on Instantiate and on script serialization).
+// Stand-in for the Unity engine's Instantiate, cloning a hierarchy as Unity's serialization would (written from Unity's public docs).
 // Game scripts: public and [SerializeField] fields are copied; [Serializable] classes/structs, arrays and Lists of them deeply;
 // references to objects inside the cloned hierarchy point to their clones, other objects (assets, scene objects) stay shared.
 // Engine stand-in components (this assembly) have all their fields copied.
@@ -23,7 +22,9 @@ namespace UnityEngine
 			if (lRoot == null && aOriginal is Component) lRoot = ((Component)aOriginal).gameObject;
 			if (lRoot == null)
 			{
-				Object lCopy = aOriginal.mShallowClone();
+				// An asset such as a material: through its copy constructor when it has one (as Unity's Material(Material) does).
+				ConstructorInfo lCtor = aOriginal.GetType().GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { aOriginal.GetType() }, null);
+				Object lCopy = lCtor != null ? (Object)lCtor.Invoke(new object[] { aOriginal }) : aOriginal.mShallowClone();
 				lCopy.name = aOriginal.name + "(Clone)";
 				return lCopy;
 			}
@@ -130,7 +131,7 @@ namespace UnityEngine
 		// Unity serializes public or [SerializeField] fields that are not static, const, readonly or [NonSerialized].
 		static bool mIsSerialized(FieldInfo aField)
 		{
-			if (aField.IsStatic || aField.IsInitOnly || aField.IsLiteral || (aField.Attributes & FieldAttributes.NotSerialized) != 0) return false;
+			if (aField.IsStatic || aField.IsInitOnly || aField.IsLiteral || aField.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (!aField.IsPublic && !aField.IsDefined(typeof(SerializeField), true)) return false;
 			return !aField.IsDefined(typeof(CompilerGeneratedAttribute), false);
 		}

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's Collider: a component with its own enabled flag and a world box
-// (written from the callers and Unity's public docs).
+// Stand-in for the Unity engine's Collider: its own enabled flag and a world box (written from the callers and Unity's public docs).
 
 namespace UnityEngine
 {

@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine's player loop and object registry: message dispatch by name, the lifecycle
-// (Awake, OnEnable, Start, Update, LateUpdate, OnGUI, OnPostRender, OnDisable, OnDestroy), trigger events and
-// end-of-frame destruction (written from Unity's public docs on the order of execution).
+// Stand-in for the Unity engine's player loop and object registry (written from Unity's public docs on the order of execution).
+// Message dispatch by name, the lifecycle (Awake, OnEnable, Start, Update, LateUpdate, OnGUI, OnPostRender, OnDisable,
+// OnDestroy), trigger events and end-of-frame destruction.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

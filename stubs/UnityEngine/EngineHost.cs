@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's host side (the player that runs the game): the host API that the example and the tests
-// use to build scenes, run frames and feed input (see the team contract).
+// Stand-in for the Unity engine's player, as the host API the example and the tests use (see the team contract).
+// They build scenes, run frames and feed input through it.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's GameObject: an object in the scene (or a prefab asset) holding components
-// (written from the callers and Unity's public docs).
+// Stand-in for the Unity engine's GameObject, in the scene or a prefab asset (written from the callers and Unity's public docs).
 using System;
 using System.Collections.Generic;
 
@@ -147,7 +146,7 @@ namespace UnityEngine
 			}
 			Component lComp = (Component)Activator.CreateInstance(componentType, true);
 			mAttach(lComp);
-			Engine.mRegister(lComp);
+			if (!mIsAsset) Engine.mRegister(lComp);
 			Engine.mSyncComponent(lComp);
 			return lComp;
 		}

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's Input: one finger that the host drives through EngineHost.TouchDown/TouchMove/TouchUp
-// (written from the callers and Unity's public docs). The mouse mirrors the finger, as Unity does on touch devices.
+// Stand-in for the Unity engine's Input on a touch device (written from the callers and Unity's public docs).
+// One finger, driven by EngineHost.TouchDown/TouchMove/TouchUp; the mouse mirrors the finger, as Unity does on touch devices.
 
 namespace UnityEngine
 {

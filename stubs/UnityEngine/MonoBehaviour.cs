@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's MonoBehaviour: the base of game scripts; the engine calls their messages
-// (Awake, OnEnable, Start, Update, ...) by name (written from Unity's public docs).
+// Stand-in for the Unity engine's MonoBehaviour, the base of game scripts (written from Unity's public docs).
+// The engine calls their messages (Awake, OnEnable, Start, Update, ...) by name.
 
 namespace UnityEngine
 {

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's Object: names, ids, Instantiate, Destroy and the "destroyed equals null" rule
-// (written from the callers and Unity's public docs).
+// Stand-in for the Unity engine's Object: names, ids, Instantiate, Destroy, "destroyed equals null" (written from the callers and Unity's public docs).
 
 namespace UnityEngine
 {

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's Physics: ray and sphere queries against the world boxes of enabled colliders
-// on active objects (written from the callers and Unity's public docs).
+// Stand-in for the Unity engine's Physics: ray and sphere queries against box colliders (written from the callers and Unity's public docs).
 
 namespace UnityEngine
 {

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's Physics2D: point queries against enabled 2D colliders on active objects
-// (written from the callers and Unity's public docs).
+// Stand-in for the Unity engine's Physics2D: point queries against 2D box colliders (written from the callers and Unity's public docs).
 
 namespace UnityEngine
 {

@@ -13,7 +13,17 @@ namespace UnityEngine
 		public Vector3 normal { get { return mNormal; } set { mNormal = value; } }
 		public float distance { get { return mDistance; } set { mDistance = value; } }
 		public Collider collider { get { return mCollider; } }
-		public Transform transform { get { return mCollider == null ? null : mCollider.transform; } }
+		// The hit rigidbody's transform when the collider belongs to one, else the collider's.
+		public Transform transform
+		{
+			get
+			{
+				if (mCollider == null) return null;
+				Rigidbody lBody = mCollider.attachedRigidbody;
+				return lBody != null ? lBody.transform : mCollider.transform;
+			}
+		}
+
 		public Rigidbody rigidbody { get { return mCollider == null ? null : mCollider.attachedRigidbody; } }
 	}
 }

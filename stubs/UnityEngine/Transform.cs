@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's Transform: position, rotation and scale in a parent/child hierarchy
-// (written from the callers and Unity's public docs). World = parent * translate * rotate * scale;
+// Stand-in for the Unity engine's Transform: a parent/child hierarchy (written from the callers and Unity's public docs).
+// World = parent * translate * rotate * scale;
 // a non-uniform parent scale under rotation is approximated.
 using System.Collections;
 using System.Collections.Generic;
