@@ -37,17 +37,14 @@ public class Host
 
 
 	//--
-	private void mSteps(int aFrames)
+	public void Wait(float aSeconds)
 	{
-		for (int i = 0; i < aFrames; i++)
+		int lFrames = (int)Math.Round(aSeconds * 60f);
+
+		for (int i = 0; i < lFrames; i++)
 		{
 			EngineHost.Step(cFRAME);
 		}
-	}
-
-	public void Wait(float aSeconds)
-	{
-		mSteps((int)Math.Round(aSeconds * 60f));
 	}
 	//--
 

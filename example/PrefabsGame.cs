@@ -32,11 +32,13 @@ public class PrefabsGame
 		lCamera.orthographic = true;
 		lCamera.orthographicSize = SceneBuilder.cCAMERA_SIZE;
 
+		// clHUD puts the score's anchor past the screen's left edge and the pause button's on its right
+		// edge; the text and the button sit inside them
+		GameObject lScore = SceneBuilder.mChild(lRoot, "ScoreAnchor", Vector3.zero);
 		lHUD.pScore = new clHUD.clEntry();
-		lHUD.pScore.pValue = SceneBuilder.mText(lRoot, "Score", Vector3.zero);
-		lHUD.pScore.pTransform = lHUD.pScore.pValue.transform;
+		lHUD.pScore.pTransform = lScore.transform;
+		lHUD.pScore.pValue = SceneBuilder.mText(lScore, "Score", new Vector3(1.6f, -0.2f, 0f));
 
-		// clHUD puts the anchor on the screen's right edge; the button sits inside it
 		GameObject lAnchor = SceneBuilder.mChild(lRoot, "PauseAnchor", Vector3.zero);
 		GameObject lButton = SceneBuilder.mChild(lAnchor, "BtPause", new Vector3(-0.45f, -0.45f, 0f));
 		SceneBuilder.mAdd<SpriteRenderer>(lButton).sprite = SceneBuilder.mSpriteAsset("BtPause");

@@ -13,6 +13,11 @@ public class PrefabsMenus
 	private static readonly Color cGREY = new Color(0.5f, 0.5f, 0.5f, 1f);
 	//--
 
+	//-- made once a process, as assets live for the app's run (clSubThemeSelect colours them once an app run)
+	private static Material[] pTowerMaterials;
+	private static Material[] pStepsMaterials;
+	//--
+
 
 	//--
 	private static GameObject mButtonObj(GameObject aParent, string aNotification, float aX, float aY)
@@ -162,6 +167,9 @@ public class PrefabsMenus
 		lMenu.txtLocShareNewBest = mLabel(lMenu.newBestSharePivot, "ShareNewBest");
 		lMenu.faderNewBestShare = SceneBuilder.mFader(lMenu.txtLocShareNewBest.gameObject);
 		lMenu.txtShareAmount = SceneBuilder.mText(lMenu.newBestSharePivot, "ShareAmount", new Vector3(0f, -0.3f, -0.1f));
+		// the offer switches on the one that fits
+		lMenu.defaultSharePivot.SetActive(false);
+		lMenu.newBestSharePivot.SetActive(false);
 		return lRoot;
 	}
 	//--
@@ -282,6 +290,19 @@ public class PrefabsMenus
 		return lRoot;
 	}
 
+	private static Material[] mThemeMaterials(ref Material[] aMaterials, string aName)
+	{
+		if (aMaterials == null)
+		{
+			aMaterials = new Material[SceneBuilder.cTHEME_COUNT];
+			for (int i = 0; i < SceneBuilder.cTHEME_COUNT; i++)
+			{
+				aMaterials[i] = SceneBuilder.mMaterial(aName + i.ToString("00"));
+			}
+		}
+		return aMaterials;
+	}
+
 	private static GameObject mThemes()
 	{
 		GameObject lRoot = SceneBuilder.mPrefab("SubThemeSelect");
@@ -293,13 +314,8 @@ public class PrefabsMenus
 		lMenu.colorDefaultCover = cGREY;
 		lMenu.colorSelectedCover = Color.white;
 		lMenu.disabledMaterial = SceneBuilder.mMaterial("matThemeDisabled");
-		lMenu.towerMaterials = new Material[SceneBuilder.cTHEME_COUNT];
-		lMenu.stepsMaterials = new Material[SceneBuilder.cTHEME_COUNT];
-		for (int i = 0; i < SceneBuilder.cTHEME_COUNT; i++)
-		{
-			lMenu.towerMaterials[i] = SceneBuilder.mMaterial("matTower_" + i.ToString("00"));
-			lMenu.stepsMaterials[i] = SceneBuilder.mMaterial("matSteps_" + i.ToString("00"));
-		}
+		lMenu.towerMaterials = mThemeMaterials(ref pTowerMaterials, "matTower_");
+		lMenu.stepsMaterials = mThemeMaterials(ref pStepsMaterials, "matSteps_");
 
 		lMenu.pPivotTop = SceneBuilder.mPivot(lRoot, "PivotTop", cHIDE_UP);
 		lMenu.topCover = SceneBuilder.mSprite(lMenu.pPivotTop.gameObject, "TopCover", new Vector3(0f, 4.8f, -1f));
