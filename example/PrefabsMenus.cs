@@ -89,6 +89,7 @@ public class PrefabsMenus
 		lMenu.shopScaler = SceneBuilder.mAdd<clMenuScaler>(lShop);
 		GameObject lMissions = mButtonObj(lRight, "NTF_BTN_MISSIONS", 2.6f, -2.6f);
 		lMenu.missionsScaler = SceneBuilder.mAdd<clMenuScaler>(lMissions);
+		lMenu.missionsScaler.style = clMenuScaler.STYLE.STYLE_LOOP;		// pulses while rewards wait
 		lMenu.missionCounterPivot = SceneBuilder.mChild(lMissions, "MissionCounter", new Vector3(0.4f, 0.4f, -0.1f));
 		lMenu.txtMissionCounter = mLabel(lMenu.missionCounterPivot, "Count");
 		mButtonObj(lRight, "NTF_BTN_THEMES", 2.6f, -1.3f);

@@ -143,9 +143,12 @@ public class SceneBuilder
 	//--
 	private static Texture2D mWatermark()
 	{
-		// as wide as the screen grab (2 x 256 px) and far less tall
-		Texture2D lTexture = new Texture2D(512, 64, TextureFormat.RGB24, false);
+		// as wide as the screen grab (2 x 256 px) and far less tall: a white label on a clear ground
+		Texture2D lTexture = new Texture2D(512, 64, TextureFormat.RGBA32, false);
 		lTexture.name = "WaterMark";
+		for (int y = 16; y < 48; y++)
+			for (int x = 32; x < 480; x++)
+				lTexture.SetPixel(x, y, Color.white);
 		return lTexture;
 	}
 	//--

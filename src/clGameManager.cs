@@ -555,6 +555,11 @@ public class clGameManager : MonoBehaviour
     public void mEventPauseBtContinue()
     {
         mSetPause(false);
+
+        if (pTutorial == true)
+        {
+            clGameRefs.pMenuManager.pScript.RequestMenuIndex(3);
+        }
     }
     //--
 
@@ -564,7 +569,7 @@ public class clGameManager : MonoBehaviour
     {
         clGameData.pGame.pRunning = false;
         clGameRefs.pSoundManager.mReset();
-        clGameRefs.pEngine.pScript.mEnabled(false);
+        clGameRefs.pEngine.pScript.mTutorialEnd();
 
         mSetPause(false); //no popup menus
 

@@ -128,6 +128,7 @@ public class clHUD : MonoBehaviour
     public void mHide()
     {
         pScore.pTransform.gameObject.SetActive(false);
+        pBtPause.pTransform.gameObject.SetActive(false);
     }
     //--
 

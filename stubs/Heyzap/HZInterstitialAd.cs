@@ -3,13 +3,17 @@ using UnityEngine;
 
 namespace Heyzap
 {
-	// A fetch fills at once when EngineHost.AdsFill is on; the listener hears each state at the end of the frame.
+	// A fetch fills at once when EngineHost.AdsFill is on; without fill it fails after the SDK has waited on its
+	// networks (cNO_FILL_WAIT seconds). The listener hears each state at the end of the frame.
 	public static class HZInterstitialAd
 	{
 		public delegate void AdDisplayListener(string adState, string adTag);
 
+		const float cNO_FILL_WAIT = 10f;
+
 		static AdDisplayListener pListener;
 		static bool pAvailable;
+		static float pFailAt;
 
 		public static void SetDisplayListener(AdDisplayListener listener)
 		{
@@ -19,7 +23,22 @@ namespace Heyzap
 		public static void Fetch()
 		{
 			pAvailable = EngineHost.AdsFill;
-			mTell(pAvailable ? "available" : "fetch_failed");
+			if (pAvailable)
+			{
+				mTell("available");
+				return;
+			}
+			pFailAt = Time.unscaledTime + cNO_FILL_WAIT;
+			EngineHost.FrameEnd -= mFailWhenDue;
+			EngineHost.FrameEnd += mFailWhenDue;
+		}
+
+		static void mFailWhenDue()
+		{
+			if (Time.unscaledTime < pFailAt)
+				return;
+			EngineHost.FrameEnd -= mFailWhenDue;
+			mTell("fetch_failed");
 		}
 
 		public static bool IsAvailable()
@@ -44,6 +63,7 @@ namespace Heyzap
 		{
 			pListener = null;
 			pAvailable = false;
+			EngineHost.FrameEnd -= mFailWhenDue;
 		}
 
 		static void mTell(string aState)
