@@ -66,7 +66,7 @@ public class OfferTests : GameTest
 		// no fill: the waiting popup goes, "oops" comes, nothing is paid
 		mRun("ads off");
 		lSub.NTF_FREE_COINS_BTN();
-		mRun("wait 1");
+		mRun("wait 11");
 		Assert.True(mPopup(clPopupManagerDefs.enPopupType.INFO, clLocStrings.cLST_POPUP_TITLE_OOPS));
 		Assert.False(mPopup(clPopupManagerDefs.enPopupType.INCENTIVISED));
 		Assert.Equal(lTokens + 20, mTokens());

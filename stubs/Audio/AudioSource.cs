@@ -6,10 +6,7 @@ namespace UnityEngine
 		bool pPaused;
 
 		public AudioClip clip { get; set; }
-		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool isPlaying { get; private set; }
 
 		public void Play()
@@ -40,11 +37,6 @@ namespace UnityEngine
 				pPaused = false;
 				isPlaying = true;
 			}
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
-			PlayOneShot(clip, 1f);
 		}
 
 		public void PlayOneShot(AudioClip clip, float volumeScale)

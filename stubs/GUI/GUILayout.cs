@@ -36,14 +36,6 @@ namespace UnityEngine
 		{
 		}
 
-		public static void BeginVertical(params GUILayoutOption[] options)
-		{
-		}
-
-		public static void EndVertical()
-		{
-		}
-
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options)
 		{
 			return scrollPosition;
@@ -53,22 +45,14 @@ namespace UnityEngine
 		{
 		}
 
-		public static void Space(float pixels)
-		{
-		}
-
-		public static void FlexibleSpace()
-		{
-		}
-
 		public static GUILayoutOption Width(float width)
 		{
-			return new GUILayoutOption("Width", width);
+			return new GUILayoutOption();
 		}
 
 		public static GUILayoutOption Height(float height)
 		{
-			return new GUILayoutOption("Height", height);
+			return new GUILayoutOption();
 		}
 
 		static bool mTakeClick(string aLabel)

@@ -3,13 +3,8 @@ namespace UnityEngine
 {
 	public sealed class GUILayoutOption
 	{
-		internal readonly string pKind;
-		internal readonly float pValue;
-
-		internal GUILayoutOption(string aKind, float aValue)
+		internal GUILayoutOption()
 		{
-			pKind = aKind;
-			pValue = aValue;
 		}
 	}
 }

@@ -1,56 +1,21 @@
-// Stand-in for the Heyzap ad SDK's HZIncentivizedAd (written from the callers and the SDK's public docs).
-using UnityEngine;
-
+// Stand-in for the Heyzap ad SDK's HZIncentivizedAd (written from the callers and the SDK's public docs); see HZFullScreenAd.
 namespace Heyzap
 {
-	// A fetch fills at once when EngineHost.AdsFill is on; a shown video is always watched to the end;
-	// the listener hears each state at the end of the frame.
 	public static class HZIncentivizedAd
 	{
 		public delegate void AdDisplayListener(string adState, string adTag);
 
-		static AdDisplayListener pListener;
-		static bool pAvailable;
+		internal static readonly HZFullScreenAd pAd = new HZFullScreenAd("video", true);
 
 		public static void SetDisplayListener(AdDisplayListener listener)
 		{
-			pListener = listener;
+			pAd.pListener = listener == null ? null : new System.Action<string, string>(listener);
 		}
 
-		public static void Fetch()
-		{
-			pAvailable = EngineHost.AdsFill;
-			mTell(pAvailable ? "available" : "fetch_failed");
-		}
+		public static void Fetch() { pAd.Fetch(); }
 
-		public static bool IsAvailable()
-		{
-			return pAvailable;
-		}
+		public static bool IsAvailable() { return pAd.pAvailable; }
 
-		public static void Show()
-		{
-			if (!pAvailable)
-			{
-				mTell("failed");
-				return;
-			}
-			pAvailable = false;
-			EngineHost.Out.WriteLine("ad: video shown");
-			mTell("show");
-			mTell("incentivized_result_complete");
-			mTell("hide");
-		}
-
-		internal static void ResetState()
-		{
-			pListener = null;
-			pAvailable = false;
-		}
-
-		static void mTell(string aState)
-		{
-			HZCallbackQueue.Post(() => pListener?.Invoke(aState, "default"));
-		}
+		public static void Show() { pAd.Show(); }
 	}
 }

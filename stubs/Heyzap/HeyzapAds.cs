@@ -5,13 +5,8 @@ namespace Heyzap
 {
 	public static class HeyzapAds
 	{
-		internal static string pPublisherId;
-		internal static int pOptions;
-
 		public static void Start(string publisherId, int options)
 		{
-			pPublisherId = publisherId;
-			pOptions = options;
 		}
 
 		public static void ShowMediationTestSuite()

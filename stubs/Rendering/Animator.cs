@@ -7,20 +7,10 @@ namespace UnityEngine
 	{
 		// Parameters are runtime state: made on first use, so copies of a prefab (whose animator never runs) do not share them.
 		Dictionary<string, int> pIntegers;
-		Dictionary<string, bool> pBools;
-		HashSet<string> pTriggers;
 
-		// Stand-in only (not Unity API): the state last passed to Play, null before any.
-		public string lastPlayedState { get; private set; }
-
-		public void Play(string stateName)
-		{
-			Play(stateName, -1, float.NegativeInfinity);
-		}
-
+		// No state machine runs.
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
-			lastPlayedState = stateName;
 		}
 
 		public void SetInteger(string name, int value)
@@ -34,21 +24,6 @@ namespace UnityEngine
 		{
 			int lValue;
 			return pIntegers != null && pIntegers.TryGetValue(name, out lValue) ? lValue : 0;
-		}
-
-		public void SetBool(string name, bool value)
-		{
-			if (pBools == null)
-				pBools = new Dictionary<string, bool>();
-			pBools[name] = value;
-		}
-
-		// No state machine runs, so a trigger stays set.
-		public void SetTrigger(string name)
-		{
-			if (pTriggers == null)
-				pTriggers = new HashSet<string>();
-			pTriggers.Add(name);
 		}
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 		Shader pShader;
 		readonly Dictionary<string, Color> pColors = new Dictionary<string, Color>();
 		readonly Dictionary<string, float> pFloats = new Dictionary<string, float>();
-		readonly Dictionary<string, Texture> pTextures = new Dictionary<string, Texture>();
 
 		public Material(Shader shader)
 		{
@@ -25,19 +24,12 @@ namespace UnityEngine
 			pShader = source.pShader;
 			pColors = new Dictionary<string, Color>(source.pColors);
 			pFloats = new Dictionary<string, float>(source.pFloats);
-			pTextures = new Dictionary<string, Texture>(source.pTextures);
 		}
 
 		public Color color
 		{
 			get { return GetColor("_Color"); }
 			set { SetColor("_Color", value); }
-		}
-
-		public Texture mainTexture
-		{
-			get { Texture lTexture; return pTextures.TryGetValue("_MainTex", out lTexture) ? lTexture : null; }
-			set { SetTexture("_MainTex", value); }
 		}
 
 		public void SetColor(string name, Color value)
@@ -54,17 +46,6 @@ namespace UnityEngine
 		public void SetFloat(string name, float value)
 		{
 			pFloats[name] = value;
-		}
-
-		public float GetFloat(string name)
-		{
-			float lValue;
-			return pFloats.TryGetValue(name, out lValue) ? lValue : 0f;
-		}
-
-		public void SetTexture(string name, Texture value)
-		{
-			pTextures[name] = value;
 		}
 	}
 }

@@ -5,12 +5,6 @@ namespace UnityEngine
 	{
 		Mesh pMesh;
 
-		public Mesh sharedMesh
-		{
-			get { return pMesh; }
-			set { pMesh = value; }
-		}
-
 		// This filter's own mesh: a shared mesh is cloned on the first get (a new empty one when none).
 		public Mesh mesh
 		{

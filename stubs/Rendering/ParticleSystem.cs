@@ -9,21 +9,5 @@ namespace UnityEngine
 		public bool enableEmission { get; set; } = true;
 		public bool loop { get; set; } = true;
 		public float emissionRate { get; set; } = 10f;
-		public bool isPlaying { get; private set; }
-
-		public void Play()
-		{
-			isPlaying = true;
-		}
-
-		public void Stop()
-		{
-			isPlaying = false;
-		}
-
-		// No particles exist, so there are none to clear.
-		public void Clear()
-		{
-		}
 	}
 }

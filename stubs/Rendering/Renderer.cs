@@ -5,23 +5,13 @@ namespace UnityEngine
 	{
 		Material[] pMaterials = new Material[0];
 
-		public bool enabled { get; set; } = true;
-		// Nothing is drawn: a renderer counts as visible while it is enabled.
-		public bool isVisible { get { return enabled; } }
 		public int sortingOrder { get; set; }
 		public string sortingLayerName { get; set; } = "Default";
-		public int sortingLayerID { get; set; }
 
 		public Material sharedMaterial
 		{
 			get { return pMaterials.Length > 0 ? pMaterials[0] : null; }
 			set { mSetFirst(value); }
-		}
-
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])pMaterials.Clone(); }
-			set { pMaterials = value == null ? new Material[0] : (Material[])value.Clone(); }
 		}
 
 		// The first material as this renderer's own instance: a shared material is cloned once.
@@ -40,7 +30,7 @@ namespace UnityEngine
 					mInstance(i);
 				return (Material[])pMaterials.Clone();
 			}
-			set { sharedMaterials = value; }
+			set { pMaterials = value == null ? new Material[0] : (Material[])value.Clone(); }
 		}
 
 		void mSetFirst(Material aMaterial)

@@ -5,6 +5,5 @@ namespace UnityEngine
 	{
 		public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
 		public Sprite sprite { get; set; }
-		public bool flipX { get; set; }
 	}
 }

@@ -7,8 +7,8 @@ namespace UnityEngine
 		{
 			Heyzap.HZCallbackQueue.ResetState();
 			Heyzap.HZBannerAd.ResetState();
-			Heyzap.HZInterstitialAd.ResetState();
-			Heyzap.HZIncentivizedAd.ResetState();
+			Heyzap.HZInterstitialAd.pAd.ResetState();
+			Heyzap.HZIncentivizedAd.pAd.ResetState();
 			Social.ResetState();
 			Purchasing.StoreService.ResetState();
 		}

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static int targetFrameRate { get; set; }
 
 		public static string persistentDataPath
@@ -20,7 +19,5 @@ namespace UnityEngine
 		}
 
 		public static void OpenURL(string url) { EngineHost.Out.WriteLine("url: " + url); }
-
-		public static void Quit() { }
 	}
 }

@@ -16,7 +16,5 @@ namespace UnityEngine
 				if (mGameObject != null) Engine.mSyncComponent(this);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return mEnabled && mGameObject != null && mGameObject.activeInHierarchy; } }
 	}
 }

@@ -9,17 +9,8 @@ namespace UnityEngine
 
 		public Bounds(Vector3 center, Vector3 size) { mCenter = center; mExtents = size * 0.5f; }
 
-		public Vector3 center { get { return mCenter; } set { mCenter = value; } }
-		public Vector3 extents { get { return mExtents; } set { mExtents = value; } }
-		public Vector3 size { get { return mExtents * 2f; } set { mExtents = value * 0.5f; } }
 		public Vector3 min { get { return mCenter - mExtents; } }
 		public Vector3 max { get { return mCenter + mExtents; } }
-
-		public bool Contains(Vector3 point)
-		{
-			Vector3 lMin = min, lMax = max;
-			return point.x >= lMin.x && point.x <= lMax.x && point.y >= lMin.y && point.y <= lMax.y && point.z >= lMin.z && point.z <= lMax.z;
-		}
 
 		public bool Intersects(Bounds bounds)
 		{

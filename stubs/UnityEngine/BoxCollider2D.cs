@@ -7,7 +7,6 @@ namespace UnityEngine
 		Vector2 mOffset = Vector2.zero;
 		Vector2 mSize = Vector2.one;
 
-		public Vector2 offset { get { return mOffset; } set { mOffset = value; } }
 		public Vector2 size { get { return mSize; } set { mSize = value; } }
 
 		// The rectangle in world x/y: offset through the transform, size scaled by lossyScale, rotation about z respected.

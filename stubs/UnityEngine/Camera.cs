@@ -10,11 +10,6 @@ namespace UnityEngine
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public float fieldOfView { get; set; } = 60f;
-		public int cullingMask { get; set; } = -1;
-		public float depth { get; set; }
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
-		public Color backgroundColor { get; set; } = Color.black;
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
 		public int pixelWidth { get { return Mathf.RoundToInt(Screen.width * rect.width); } }
@@ -26,8 +21,6 @@ namespace UnityEngine
 			get { return mAspect > 0f ? mAspect : (float)pixelWidth / pixelHeight; }
 			set { mAspect = value; }
 		}
-
-		public void ResetAspect() { mAspect = -1f; }
 
 		// The first enabled camera on an active scene object tagged "MainCamera".
 		public static Camera main
@@ -67,16 +60,6 @@ namespace UnityEngine
 			float lU = lLocal.x / (lHalfH * aspect);
 			float lV = lLocal.y / lHalfH;
 			return new Vector3((lU + 1f) * 0.5f * pixelWidth + rect.x * Screen.width, (lV + 1f) * 0.5f * pixelHeight + rect.y * Screen.height, lLocal.z);
-		}
-
-		public Ray ScreenPointToRay(Vector3 position)
-		{
-			if (orthographic)
-			{
-				Vector3 lStart = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-				return new Ray(lStart, transform.forward);
-			}
-			return new Ray(transform.position, ScreenToWorldPoint(new Vector3(position.x, position.y, 1f)) - transform.position);
 		}
 	}
 }

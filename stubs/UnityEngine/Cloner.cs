@@ -15,7 +15,7 @@ namespace UnityEngine
 		const BindingFlags cFields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		const int cMaxDepth = 10;
 
-		internal static Object mInstantiate(Object aOriginal, bool aSetPose, Vector3 aPosition, Quaternion aRotation)
+		internal static Object mInstantiate(Object aOriginal)
 		{
 			if (aOriginal == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject lRoot = aOriginal as GameObject;
@@ -36,8 +36,8 @@ namespace UnityEngine
 
 			lClone.name = lRoot.name + "(Clone)";
 			Transform lT = lClone.transform;
-			lT.localPosition = aSetPose ? aPosition : lRoot.transform.position;
-			lT.localRotation = aSetPose ? aRotation : lRoot.transform.rotation;
+			lT.localPosition = lRoot.transform.position;
+			lT.localRotation = lRoot.transform.rotation;
 			lT.localScale = lRoot.transform.localScale;
 
 			Engine.mSyncTree(lClone);

@@ -20,10 +20,7 @@ namespace UnityEngine
 		internal override string mGetName() { return mGameObject.name; }
 		internal override void mSetName(string aName) { mGameObject.name = aName; }
 
-		public bool CompareTag(string tag) { return mGameObject.tag == tag; }
-
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-		public Component GetComponent(System.Type type) { return mGameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
 
 		// This object or its nearest parent that has one (active objects only, as in Unity).
@@ -38,8 +35,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void SendMessage(string methodName) { mGameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { mGameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { mGameObject.SendMessage(methodName, value, options); }
 	}
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { EngineHost.Out.WriteLine("log: " + (message == null ? "Null" : message.ToString())); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
 	}
 }

@@ -14,8 +14,6 @@ namespace UnityEngine
 		int mLayer;
 		string mTag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string aName, bool aRegister)
@@ -77,8 +75,6 @@ namespace UnityEngine
 			Engine.mSyncTree(this);
 		}
 
-		public bool CompareTag(string tag) { return mTag == tag; }
-
 		//-- Components
 
 		public T GetComponent<T>()
@@ -139,10 +135,7 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent lReq in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type lType in new Type[] { lReq.m_Type0, lReq.m_Type1, lReq.m_Type2 })
-				{
-					if (lType != null && GetComponent(lType) == null) AddComponent(lType);
-				}
+				if (lReq.m_Type0 != null && GetComponent(lReq.m_Type0) == null) AddComponent(lReq.m_Type0);
 			}
 			Component lComp = (Component)Activator.CreateInstance(componentType, true);
 			mAttach(lComp);
@@ -158,9 +151,6 @@ namespace UnityEngine
 		}
 
 		//-- Messages
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
 		// Calls the method on every MonoBehaviour of this object, with the value or, if the method takes none, without.
 		public void SendMessage(string methodName, object value, SendMessageOptions options)

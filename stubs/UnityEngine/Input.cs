@@ -24,20 +24,17 @@ namespace UnityEngine
 			return sTouch;
 		}
 
-		public static Touch[] touches { get { return sHasTouch ? new Touch[] { sTouch } : new Touch[0]; } }
-
 		public static Vector3 mousePosition { get { return sHasTouch ? sTouch.position : sLastPosition; } }
 
 		public static bool GetMouseButton(int button) { return button == 0 && sHasTouch; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && sHasTouch && sTouch.phase == TouchPhase.Began; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && sHasTouch && sTouch.phase == TouchPhase.Ended; }
 
 		// "Fire1" is the left mouse button in Unity's default input settings.
 		public static bool GetButton(string buttonName) { return buttonName == "Fire1" && GetMouseButton(0); }
 
+		// A finger already down just moves there.
 		internal static void mTouchDown(Vector2 aPos)
 		{
-			sDownPending = true;
+			sDownPending = !sHeld;
 			sUpPending = false;
 			sHostPosition = aPos;
 		}
@@ -57,7 +54,7 @@ namespace UnityEngine
 				sDownPending = false;
 				sHeld = true;
 				sHasTouch = true;
-				sTouch = new Touch { fingerId = 0, position = sHostPosition, deltaPosition = Vector2.zero, phase = TouchPhase.Began, tapCount = 1 };
+				sTouch = new Touch { position = sHostPosition, phase = TouchPhase.Began };
 				sLastPosition = sHostPosition;
 				return;
 			}
@@ -71,7 +68,7 @@ namespace UnityEngine
 					sUpPending = false;
 					sHeld = false;
 				}
-				sTouch = new Touch { fingerId = 0, position = sHostPosition, deltaPosition = lDelta, phase = lPhase, tapCount = 1 };
+				sTouch = new Touch { position = sHostPosition, phase = lPhase };
 				sLastPosition = sHostPosition;
 				return;
 			}

@@ -19,13 +19,6 @@ namespace UnityEngine
 			sNames[11] = "MenuCamera";
 		}
 
-		int mMask;
-
-		public int value { get { return mMask; } set { mMask = value; } }
-
-		public static implicit operator int(LayerMask mask) { return mask.mMask; }
-		public static implicit operator LayerMask(int intVal) { LayerMask lMask = new LayerMask(); lMask.mMask = intVal; return lMask; }
-
 		// -1 for an unknown name.
 		public static int NameToLayer(string layerName)
 		{
@@ -35,7 +28,5 @@ namespace UnityEngine
 			}
 			return -1;
 		}
-
-		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? sNames[layer] ?? "" : ""; }
 	}
 }

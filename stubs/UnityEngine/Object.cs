@@ -8,7 +8,6 @@ namespace UnityEngine
 
 		internal int mId = ++sNextId;
 		internal bool mDestroyed;
-		internal bool mDestroyQueued;
 		string mName = "";
 
 		public string name { get { return mGetName(); } set { mSetName(value); } }
@@ -16,13 +15,9 @@ namespace UnityEngine
 		internal virtual string mGetName() { return mName; }
 		internal virtual void mSetName(string aName) { mName = aName; }
 
-		public int GetInstanceID() { return mId; }
+		public static Object Instantiate(Object original) { return Cloner.mInstantiate(original); }
 
-		public static Object Instantiate(Object original) { return Cloner.mInstantiate(original, false, Vector3.zero, Quaternion.identity); }
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.mInstantiate(original, true, position, rotation); }
-
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.mInstantiate(original, false, Vector3.zero, Quaternion.identity); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.mInstantiate(original); }
 
 		// Takes effect at the end of the current (or next) frame.
 		public static void Destroy(Object obj) { Engine.mQueueDestroy(obj, 0f); }
@@ -42,7 +37,6 @@ namespace UnityEngine
 			Object lClone = (Object)MemberwiseClone();
 			lClone.mId = ++sNextId;
 			lClone.mDestroyed = false;
-			lClone.mDestroyQueued = false;
 			return lClone;
 		}
 

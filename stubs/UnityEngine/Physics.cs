@@ -4,16 +4,10 @@ namespace UnityEngine
 {
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~(1 << 2);
-
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
 		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
 
 		// The nearest box the ray enters within maxDistance (a ray starting inside a box does not hit it).
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -46,8 +40,6 @@ namespace UnityEngine
 			}
 			return false;
 		}
-
-		public static bool CheckSphere(Vector3 position, float radius) { return CheckSphere(position, radius, DefaultRaycastLayers); }
 
 		static bool mUsable(Collider aC, int aMask)
 		{

@@ -41,25 +41,6 @@ namespace UnityEngine
 			return mNormalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
 		}
 
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float lDot = Dot(a, b);
-			if (lDot < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); lDot = -lDot; }
-			if (lDot > 0.9995f) return Lerp(a, b, t);
-			float lTheta = (float)System.Math.Acos(lDot);
-			float lSin = Mathf.Sin(lTheta);
-			float lA = Mathf.Sin((1f - t) * lTheta) / lSin;
-			float lB = Mathf.Sin(t * lTheta) / lSin;
-			return new Quaternion(a.x * lA + b.x * lB, a.y * lA + b.y * lB, a.z * lA + b.z * lB, a.w * lA + b.w * lB);
-		}
-
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float lDot = Mathf.Min(Mathf.Abs(Dot(a, b)), 1f);
-			return lDot > 0.999999f ? 0f : (float)System.Math.Acos(lDot) * 2f * Mathf.Rad2Deg;
-		}
-
 		static Quaternion mNormalize(Quaternion q)
 		{
 			float lMag = Mathf.Sqrt(Dot(q, q));

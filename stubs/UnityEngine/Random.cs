@@ -13,11 +13,6 @@ namespace UnityEngine
 			set { sSeed = value; sRandom = new System.Random(value); }
 		}
 
-		// A float in 0..1, both ends included.
-		public static float value { get { return (float)(sRandom.Next(0, 16777217) / 16777216.0); } }
-
-		public static float Range(float min, float max) { return min + (max - min) * value; }
-
 		// The maximum is excluded (returns min when max <= min).
 		public static int Range(int min, int max) { return max > min ? sRandom.Next(min, max) : min; }
 	}

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public Vector3 point { get { return mPoint; } set { mPoint = value; } }
 		public Vector3 normal { get { return mNormal; } set { mNormal = value; } }
 		public float distance { get { return mDistance; } set { mDistance = value; } }
-		public Collider collider { get { return mCollider; } }
 		// The hit rigidbody's transform when the collider belongs to one, else the collider's.
 		public Transform transform
 		{
@@ -23,7 +22,5 @@ namespace UnityEngine
 				return lBody != null ? lBody.transform : mCollider.transform;
 			}
 		}
-
-		public Rigidbody rigidbody { get { return mCollider == null ? null : mCollider.attachedRigidbody; } }
 	}
 }

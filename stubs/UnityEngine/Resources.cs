@@ -12,7 +12,5 @@ namespace UnityEngine
 			Object lAsset;
 			return sAssets.TryGetValue(path, out lAsset) ? lAsset : null;
 		}
-
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 }

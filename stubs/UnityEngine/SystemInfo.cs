@@ -5,6 +5,5 @@ namespace UnityEngine
 	public static class SystemInfo
 	{
 		public static DeviceType deviceType { get { return DeviceType.Handheld; } }
-		public static string deviceUniqueIdentifier { get { return "0000000000000000"; } }
 	}
 }

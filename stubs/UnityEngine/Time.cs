@@ -8,15 +8,12 @@ namespace UnityEngine
 		internal static float sUnscaledDeltaTime;
 		internal static float sTime;
 		internal static float sUnscaledTime;
-		internal static int sFrameCount;
 		static float sTimeScale = 1f;
 
 		public static float deltaTime { get { return sDeltaTime; } }
 		public static float unscaledDeltaTime { get { return sUnscaledDeltaTime; } }
 		public static float time { get { return sTime; } }
 		public static float unscaledTime { get { return sUnscaledTime; } }
-		public static float realtimeSinceStartup { get { return sUnscaledTime; } }
-		public static int frameCount { get { return sFrameCount; } }
 		public static float timeScale { get { return sTimeScale; } set { sTimeScale = value; } }
 
 		internal static void mAdvance(float aDeltaTime)
@@ -25,13 +22,11 @@ namespace UnityEngine
 			sDeltaTime = aDeltaTime * sTimeScale;
 			sTime += sDeltaTime;
 			sUnscaledTime += aDeltaTime;
-			sFrameCount++;
 		}
 
 		internal static void mReset()
 		{
 			sDeltaTime = sUnscaledDeltaTime = sTime = sUnscaledTime = 0f;
-			sFrameCount = 0;
 			sTimeScale = 1f;
 		}
 	}

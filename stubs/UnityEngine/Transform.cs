@@ -24,10 +24,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root { get { return mParent == null ? this : mParent.root; } }
-
-		public void SetParent(Transform parent) { SetParent(parent, true); }
-
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
 			if (ReferenceEquals(parent, mParent)) return;
@@ -48,10 +44,6 @@ namespace UnityEngine
 		}
 
 		static float mDiv(float a, float b) { return b == 0f ? 0f : a / b; }
-
-		public int childCount { get { return mChildren.Count; } }
-
-		public Transform GetChild(int index) { return mChildren[index]; }
 
 		// A direct child by name, or a path "A/B" below this transform (inactive children included).
 		public Transform Find(string name)
@@ -83,7 +75,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; } }
 		public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; } }
 		public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; } }
-		public Vector3 localEulerAngles { get { return mLocalRotation.eulerAngles; } set { mLocalRotation = Quaternion.Euler(value); } }
 
 		//-- World pose
 
@@ -103,10 +94,6 @@ namespace UnityEngine
 
 		public Vector3 lossyScale { get { return mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); } }
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-
 		public Vector3 TransformPoint(Vector3 position)
 		{
 			Vector3 lInParent = mLocalPosition + mLocalRotation * Vector3.Scale(mLocalScale, position);
@@ -120,18 +107,11 @@ namespace UnityEngine
 			return new Vector3(mDiv(lLocal.x, mLocalScale.x), mDiv(lLocal.y, mLocalScale.y), mDiv(lLocal.z, mLocalScale.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
 		//-- Moving
 
 		// In self (local) space.
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
 		public void Translate(Vector3 translation) { position = position + rotation * translation; }
-
-		// In self (local) space.
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
-
-		public void Rotate(Vector3 eulerAngles) { mLocalRotation = mLocalRotation * Quaternion.Euler(eulerAngles); }
 	}
 }
