@@ -64,7 +64,7 @@ public static class clNotificationCenter
 
 		lList.RemoveAll(delegate(Component aObserver) { return aObserver == null; });
 
-		clNotification lNotification = new clNotification(aSender, aName, aData);
+		clNotification lNotification = new clNotification(aData);
 		Component[] lCopy = lList.ToArray();
 
 		for (int i = 0; i < lCopy.Length; i++)
