@@ -177,6 +177,7 @@ namespace UnityEngine
 			{
 				if (mRunnable(lC) && mHasMethod(lC, "OnGUI")) mCall(lC, "OnGUI", null, false);
 			}
+			EngineHost.PendingGuiClicks.Clear();	// a click no control answered this frame hit nothing
 			foreach (Component lC in lAll)
 			{
 				if (!mRunnable(lC) || !mHasMethod(lC, "OnPostRender")) continue;

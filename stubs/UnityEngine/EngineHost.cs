@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static bool Online = true;
 		public static bool AdsFill = true;
 
-		// Labels of GUI clicks queued by the host; GUILayout answers and removes them during OnGUI.
+		// Labels of GUI clicks queued by the host; GUILayout answers and removes them during the next OnGUI, the rest are dropped.
 		public static readonly List<string> PendingGuiClicks = new List<string>();
 
 		// Raised once per frame, just before the end-of-frame destroys; the SDK stand-ins deliver their late answers here.
