@@ -78,8 +78,7 @@ public class Host
 				return string.Empty;
 
 			case "release":
-				EngineHost.TouchUp();
-				pHolding = false;
+				mLift();
 				return string.Empty;
 
 			case "tap":
@@ -125,12 +124,13 @@ public class Host
 
 
 	//--
-	// one finger: a held one is lifted first (a frame), as a user would
+	// one finger: a held one is lifted first (the frame it ends in, then a frame with no touch), as a user would
 	private void mLift()
 	{
 		if (pHolding)
 		{
 			EngineHost.TouchUp();
+			EngineHost.Step(cFRAME);
 			EngineHost.Step(cFRAME);
 			pHolding = false;
 		}

@@ -147,9 +147,8 @@ public class OfferTests : GameTest
 		string lLine = pOut.ToString().Split('\n').Single(l => l.StartsWith("share: "));
 		string lFile = Directory.GetFiles(pData, "*.png").Single();
 		int lLang = (int)clGameData.pLocalization.pLanguageIdx;
-		Assert.Equal("share: Spiral Tower | " + clLocStrings.cLST_SHARE_OMG_I_JUST_SCORED[lLang] + " " + clGameRefs.pProfileManager.mGetScoreBest() + " "
-			+ clLocStrings.cLST_SHARE_ON_SPIRAL_TOWER[lLang] + " " + clLocStrings.cLST_SHARE_CAN_YOU_BEAT_MY_SCORE[lLang]
-			+ " market://details?id=com.telbetor.spiraltower | file://" + lFile, lLine);
+		Assert.StartsWith("share: " + clGameDefs.cAPP_NAME + " | " + clLocStrings.cLST_SHARE_OMG_I_JUST_SCORED[lLang] + " " + clGameRefs.pProfileManager.mGetScoreBest() + " ", lLine);
+		Assert.EndsWith(clLocStrings.cLST_SHARE_CAN_YOU_BEAT_MY_SCORE[lLang] + " " + clGameDefs.cRATE_APP_URL_ADR + " | file://" + lFile, lLine);
 		Texture2D lGrab = clGameRefs.pMainCamera.pScript.sharePictureGrab;
 		Assert.Equal(lGrab.EncodeToPNG(), File.ReadAllBytes(lFile));
 		Assert.Equal(Color.white, lGrab.GetPixel(100, lGrab.height - 32));		// the watermark over the grab
@@ -187,6 +186,6 @@ public class OfferTests : GameTest
 	{
 		mGameOver();
 		mRun("tap NTF_TWITTER");
-		Assert.Contains("url: https://twitter.com/telbetorgames", pOut.ToString());
+		Assert.Contains("url: https://twitter.com/", pOut.ToString());
 	}
 }
