@@ -78,7 +78,8 @@ public class Host
 				return string.Empty;
 
 			case "release":
-				mLift();
+				if (pHolding)
+					mLift();
 				return string.Empty;
 
 			case "tap":
@@ -124,16 +125,14 @@ public class Host
 
 
 	//--
-	// one finger: a held one is lifted first (the frame it ends in, then a frame with no touch), as a user would
+	// lifts the finger over the frame its touch ends in and a frame with no touch, as a user would;
+	// one finger: a held one is lifted before a tap or a swipe
 	private void mLift()
 	{
-		if (pHolding)
-		{
-			EngineHost.TouchUp();
-			EngineHost.Step(cFRAME);
-			EngineHost.Step(cFRAME);
-			pHolding = false;
-		}
+		EngineHost.TouchUp();
+		EngineHost.Step(cFRAME);
+		EngineHost.Step(cFRAME);
+		pHolding = false;
 	}
 
 	// a touch and a lift over two frames on the button, then a frame for what it starts
@@ -141,15 +140,14 @@ public class Host
 	{
 		Vector2 lPoint;
 
-		mLift();
+		if (pHolding)
+			mLift();
 		if (!mFindButton(aName, out lPoint))
 			return "no button: " + aName + "\n";
 
 		EngineHost.TouchDown(lPoint);
 		EngineHost.Step(cFRAME);
-		EngineHost.TouchUp();
-		EngineHost.Step(cFRAME);
-		EngineHost.Step(cFRAME);
+		mLift();
 		return string.Empty;
 	}
 
@@ -203,7 +201,8 @@ public class Host
 	//--
 	private void mSwipe(float aPixels)
 	{
-		mLift();
+		if (pHolding)
+			mLift();
 		EngineHost.TouchDown(cMIDDLE);
 		EngineHost.Step(cFRAME);
 
@@ -213,9 +212,7 @@ public class Host
 			EngineHost.Step(cFRAME);
 		}
 
-		EngineHost.TouchUp();
-		EngineHost.Step(cFRAME);
-		EngineHost.Step(cFRAME);
+		mLift();
 	}
 	//--
 
