@@ -120,6 +120,7 @@ public struct clParticleData
 		// store the time to live and when it was tagged
 		this.lifeTime = timeToLive;
 		this.deathTagTimeStamp = Time.time;
+		this.forceTimeToLive = true;
 		
 		// stop the loop
 		particleSystem.loop = false;
@@ -154,7 +155,7 @@ public class clAutoDestructParticleSystem : MonoBehaviour
 		{
 			particles[i].Init();
 
-			if (overrideLayer)
+			if (overrideLayer && particles[i].particleSystem)
 				particles[i].particleSystem.GetComponent<Renderer>().sortingLayerName = sortingLayerName;
 
 		}

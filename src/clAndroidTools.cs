@@ -112,7 +112,7 @@ public class clAndroidTools : MonoBehaviour
 		      intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string> ("EXTRA_STREAM"), uriObject);
 		      intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), messageTxt);
 		      intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string> ("EXTRA_SUBJECT"), subjectTxt);
-		      intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+		      intentObject.Call<AndroidJavaObject>("setType", "image/png");
 		      AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		      AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 		      currentActivity.Call ("startActivity", intentObject);

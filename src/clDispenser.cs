@@ -107,7 +107,7 @@ public class clDispenser : MonoBehaviour
 	/// <summary>
 	/// Extra-table row indices that mPatternMixer keeps from being released back to back.
 	/// </summary>
-	private readonly int[] cPATTERN_EXTRA_DUPLICATES = new int[] { 0, 6, 12, 18, 24, 30 };
+	private readonly int[] cPATTERN_EXTRA_DUPLICATES = new int[] { 0, 7, 14, 20, 26, 33 };
 
 	/// <summary>
 	/// Seven two-hazard rows read only by mTutorial, indexed by the path entry's pEntryIdx.
@@ -318,7 +318,7 @@ public class clDispenser : MonoBehaviour
 			var lPattern = lPatternIndexes [lIndex];
 			// If the picked row and the previous one are both in cPATTERN_EXTRA_DUPLICATES, the
 			// pick is replaced by the first remaining row that is not in that list. For example, a
-			// previous row of 6, a pick of 12 and remaining rows 1 and 3 give row 1. When only
+			// previous row of 7, a pick of 14 and remaining rows 1 and 3 give row 1. When only
 			// listed rows remain, the random pick stays.
 			for (int i = 0; i < cPATTERN_EXTRA_DUPLICATES.Length; i++) {
 				if (lPattern == cPATTERN_EXTRA_DUPLICATES [i]) {

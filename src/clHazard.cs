@@ -122,13 +122,13 @@ public class clHazard : clMonoBase
 
     /// <summary>
     /// The result takes the sign of n: mMod(-1, 4) gives -1 % 4 = -1, the signs differ, so 4 is
-    /// added for 3.
+    /// added for 3; mMod(-4, 4) gives 0.
     /// </summary>
     protected int mMod(int a, int n) 
     {
         int lResult = a % n;
 
-        if ((a > 0 && n < 0) || (a < 0 && n > 0))
+        if ((lResult > 0 && n < 0) || (lResult < 0 && n > 0))
         {
             lResult += n;
         }

@@ -71,8 +71,8 @@ public class clHazard_A : clHazard
         pSideNum = aSideNum;
         pStepNum = aStepNum;
         // The step count matches the player's scale used in mPlayerPass, e.g. floor 2, step 3
-        // gives 24.
-        pStepCount = pFloorNum * 10 + pStepNum + 1;
+        // gives 25.
+        pStepCount = pFloorNum * 11 + pStepNum;
         pDelay = aDelay;
 
         pTransform.position = aPosition;

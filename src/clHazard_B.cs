@@ -68,8 +68,8 @@ public class clHazard_B : clHazard
         pSideNum = aSideNum;
 
         pStepNum = aStepNum;
-        // Running step index across floors; e.g. floor 2, step 3 gives 2*10+3+1 = 24.
-        pStepCount = (pFloorNum * 10) + pStepNum + 1;
+        // Running step index across floors; e.g. floor 2, step 3 gives 2*11+3 = 25.
+        pStepCount = (pFloorNum * 11) + pStepNum;
 
         pDelay = aDelay;
 

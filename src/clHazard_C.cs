@@ -63,8 +63,8 @@ public class clHazard_C : clHazard
         pSideNum = aSideNum;
         
         pStepNum = aStepNum;
-        // Running step index; e.g. floor 1, step 7 gives 1*10+7+1 = 18.
-        pStepCount = (pFloorNum * 10) + pStepNum + 1;
+        // Running step index; e.g. floor 1, step 7 gives 1*11+7 = 18.
+        pStepCount = (pFloorNum * 11) + pStepNum;
 
         pSpeed = aSpeed;
 
@@ -215,9 +215,8 @@ public class clHazard_C : clHazard
                     pMesh.mesh.vertices = lVertices;
                     pMesh.mesh.RecalculateBounds();
 
-                    // On any lowering frame whose factor is at most 0.5, the collider is switched
-                    // off.
-                    if(lFactor <= 0.5f && pCollider.enabled == true)
+                    // Halfway down, as halfway up on the rise, the collider is switched off.
+                    if(lFactor >= 0.5f && pCollider.enabled == true)
                     {
                         pCollider.enabled = false;
                     }

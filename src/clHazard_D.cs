@@ -60,8 +60,8 @@ public class clHazard_D : clHazard
         pSideNum = aSideNum;
 
         pStepNum = aStepNum;
-        // Running step index; e.g. floor 0, step 9 gives 10.
-        pStepCount = (pFloorNum * 10) + pStepNum + 1;
+        // Running step index; e.g. floor 0, step 9 gives 9.
+        pStepCount = (pFloorNum * 11) + pStepNum;
 
         pDelay = aDelay;
 

@@ -63,7 +63,7 @@ public class clHazard_E : clHazard
         pSideNum = aSideNum;
 
         pStepNum = aStepNum;
-        pStepCount = (pFloorNum * 10) + pStepNum + 1;
+        pStepCount = (pFloorNum * 11) + pStepNum;
 
         pSpeed = aSpeed;
 

@@ -45,7 +45,7 @@ public class clHazard_F : clHazard
 		pFloorNum = aFloorNum;
 		pSideNum = aSideNum;
 		pStepNum = aStepNum;
-		pStepCount = (pFloorNum * 10) + pStepNum + 1;
+		pStepCount = (pFloorNum * 11) + pStepNum;
 		pDelay = aDelay;
 
 		// Same placement as the spikes: 0.2 towards the step along x or z, turned 90 degrees on

@@ -71,6 +71,9 @@ public class clMenuTouchComponent : MonoBehaviour
 	{
 		if (!isInputEnabled)
 		{
+			if (isRollOverStateOn && rolloverEnabled && rollOverType == RollOverType.SCALE)
+				transform.localScale = pOriginalScale;
+			isRollOverStateOn = false;
 			return;	
 		}
 		
@@ -116,12 +119,12 @@ public class clMenuTouchComponent : MonoBehaviour
 				//process touch events
 				Vector3 wp = pCamera.ScreenToWorldPoint(Input.mousePosition);
 				Vector2 _touchPoint = new Vector2(wp.x, wp.y);
+				lastTouchPosition = _touchPoint;
 				
 				if (this.GetComponent<Collider2D>() == Physics2D.OverlapPoint(_touchPoint))
 				{
 					isTouched = true;
 					requestWasByMouseClick = true;
-					lastTouchPosition = _touchPoint;
 				}	
 			}
 			

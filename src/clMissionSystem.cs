@@ -393,6 +393,7 @@ public class clMissionSystem : MonoBehaviour
 				continue;
 			
 			int missionID = missionSlots[ currMissionSlot ].missionID;
+			returnCode = -1;
 			
 			if ( clMissionDefs.missionDefinitions[ missionID ].evaluateConditionsCallBack != null )
 			{

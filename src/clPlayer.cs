@@ -342,7 +342,7 @@ public class clPlayer : clMonoBase
             if (clGameData.pPlayer.pStepNum != pStepNum)
             {
                 if (clGameData.pProperties.pFloor == 0) { clGameData.pPlayer.pStepCount = pStepNum; }
-                else { clGameData.pPlayer.pStepCount = (clGameData.pProperties.pFloor * (cNUMBER_OF_STEPS - 1)) + pStepNum + 1; }
+                else { clGameData.pPlayer.pStepCount = (clGameData.pProperties.pFloor * cNUMBER_OF_STEPS) + pStepNum; }
                 clGameData.pPlayer.pStepCountDebug++;
             }
             clGameData.pPlayer.pSideNum = pSideNum;

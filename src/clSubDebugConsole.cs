@@ -12,6 +12,7 @@ public class clSubDebugConsole : clSubMenu
 	public string[]						toolbarStrings = { "Default", "MetaData" };
 	
 	private bool						toggleCloseOnCommand;
+	private bool						commandExecuted;
 
 	public Vector2						metadataSelectScrollPosition;
 	public string[]						metaDataStrings = { "Option 1", "Option 2", "Option 3", "Option 4", "Option 5", "Option 6", "Option 7", "Option 8" };
@@ -58,30 +59,30 @@ public class clSubDebugConsole : clSubMenu
 		
 		GUILayout.BeginHorizontal() ;
 		if( GUILayout.Button( "Camera FX: " + cameraFxState.ToString() ) )
-		{	Debug.Log( "Camera FX" ) ;	}
+		{	Debug.Log( "Camera FX" ) ; commandExecuted = true ;	}
 		
 		if( GUILayout.Button( "Background Particles: " + backgroundParticlesState.ToString() ) )
-		{	Debug.Log( "Background Particles" ) ;	}
+		{	Debug.Log( "Background Particles" ) ; commandExecuted = true ;	}
 		
 		if( GUILayout.Button( "Fog: " + fogState.ToString() ) )
-		{	Debug.Log( "Fog" ) ;	}
+		{	Debug.Log( "Fog" ) ; commandExecuted = true ;	}
 		GUILayout.EndHorizontal() ;
 		
 		GUILayout.Label( "SECTION B" ) ;
 		
 		GUILayout.BeginHorizontal() ;
 		if( GUILayout.Button( "Function 1" ) )
-		{	Debug.Log( "Function 1" ) ;	}
+		{	Debug.Log( "Function 1" ) ; commandExecuted = true ;	}
 		
 		if( GUILayout.Button( "Function 2" ) )
-		{	Debug.Log( "Function 2" ) ;	}
+		{	Debug.Log( "Function 2" ) ; commandExecuted = true ;	}
 		
 		if( GUILayout.Button( "Function 3" ) )
-		{	Debug.Log( "Function 3" ) ;	}
+		{	Debug.Log( "Function 3" ) ; commandExecuted = true ;	}
 		GUILayout.EndHorizontal() ;
 		
 		if( GUILayout.Button( "DELETE PROFILES" ) )
-		{	Debug.Log( "DELETE PROFILES" ) ;	}
+		{	Debug.Log( "DELETE PROFILES" ) ; commandExecuted = true ;	}
 		
 	}
 	
@@ -94,7 +95,7 @@ public class clSubDebugConsole : clSubMenu
 
 		GUILayout.Label("Meta data Operations");
 		GUILayout.BeginHorizontal();
-		if (GUILayout.Button("Execute Option")) { Debug.Log( "Meta data option : " + metaDataStrings[metaDataIndexSelector] ) ; }
+		if (GUILayout.Button("Execute Option")) { Debug.Log( "Meta data option : " + metaDataStrings[metaDataIndexSelector] ) ; commandExecuted = true ; }
 		GUILayout.EndHorizontal();
 
 		GUILayout.Label("Current Meta data: " + metaDataStrings[metaDataIndexSelector]);
@@ -114,7 +115,8 @@ public class clSubDebugConsole : clSubMenu
 				break;
 		}
 		
-		if (toggleCloseOnCommand) { clMenuManager.GetInstance().RequestClearMenu() ; }
+		if (toggleCloseOnCommand && commandExecuted) { clMenuManager.GetInstance().RequestClearMenu() ; }
+		commandExecuted = false ;
 	}
 	
 	public void NTF_BTN_BACK()

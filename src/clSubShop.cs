@@ -63,7 +63,10 @@ public class clSubShop : clSubMenu
 		cBall000, cBall001, cBall002, cBall003, cBall004,
 		cBall005, cBall006, cBall007, cBall008, cBall009,
 		cBall010, cBall011, cBall012, cBall013, cBall014,
-		cBall015, cBall016, cBall017
+		cBall015, cBall016, cBall017, cBall018, cBall019,
+		cBall020, cBall021, cBall022, cBall023, cBall024,
+		cBall025, cBall026, cBall027, cBall028, cBall029,
+		cBall030, cBall031
 	};
 
 	public static int GetCostForProductID(int productID)

@@ -33,9 +33,8 @@ public class clSubThemeSelect : clSubMenu
 	public int lastValidProductID = -1;
 	
 	/// <summary>
-	/// Block index that Update last handled. AddProducts sets it to the snapped index, so the
-	/// starting block does not trigger a theme switch; it also changes when the swiped-to block is
-	/// not purchased.
+	/// Block index of the theme that Update last applied. AddProducts sets it to the snapped index,
+	/// so the starting block does not trigger a theme switch.
 	/// </summary>
 	public int lastSwipeControlIndex = -1;
 	
@@ -454,8 +453,8 @@ public class clSubThemeSelect : clSubMenu
 			if (currentBlockIndex != lastSwipeControlIndex)
 			{
 				clSWBThemesTower currentProductBlock = swipeControl.blocks[currentBlockIndex] as clSWBThemesTower;
-				// Unpurchased blocks change nothing but the recorded index, leaving the current
-				// theme in place.
+				// Unpurchased blocks change nothing, leaving the current theme in place and the
+				// recorded index on its block.
 				if (currentProductBlock.blockItem.purchased == true)
 				{
 					SetSelectedProduct(currentProductBlock.blockItem.productID, true);
@@ -476,9 +475,8 @@ public class clSubThemeSelect : clSubMenu
 					}
 					
 					ApplyTheme ();
+					lastSwipeControlIndex = currentBlockIndex;
 				}
-				
-				lastSwipeControlIndex = currentBlockIndex;
 			}
 		}
 		else

@@ -67,5 +67,11 @@ public class MainMenuTests : GameTest
 
 		// the new main menu answers: one tap, one switch
 		Assert.Contains("sound: off\n", mRun("tap NTF_BTN_SOUND", "state"));
+
+		// "Close on Command" closes the console at the next command, not when it is ticked
+		mRun("tap NTF_BTN_OPTIONS", "wait 1", "gui Close on Command", "wait 0.5");
+		Assert.Equal(1, mMenu());
+		mRun("gui Function 2");
+		Assert.Equal(-1, mMenu());
 	}
 }

@@ -118,6 +118,51 @@ public class RunTests : GameTest
 		Assert.False(clGameData.pGame.pRunning);
 	}
 
+	// held past three corners (hazards taken away), the running step count rises by one a step, eleven a floor
+	[Fact]
+	public void TheStepCountRisesOneAStepAcrossFloors()
+	{
+		mPlay();
+		mRun("hold");
+		int lLast = clGameData.pPlayer.pStepCount;
+		int lStep = clGameData.pPlayer.pStepNum;
+		for (int i = 0; i < 60 * 12 && clGameData.pProperties.pFloor < 3; i++)
+		{
+			foreach (GameObject lObj in EngineHost.AllSceneObjects().ToList())
+				if (lObj.activeSelf && lObj.GetComponent<clHazard>() != null)
+					lObj.SetActive(false);
+			pHost.Wait(1f / 60f);
+			if (clGameData.pPlayer.pStepNum != lStep)
+				Assert.Equal(++lLast, clGameData.pPlayer.pStepCount);
+			lStep = clGameData.pPlayer.pStepNum;
+		}
+		Assert.Equal(3, clGameData.pProperties.pFloor);
+	}
+
+	// the spikes' collider comes on halfway up and goes off halfway down
+	[Fact]
+	public void TheSpikesAreSolidFromHalfwayUpToHalfwayDown()
+	{
+		mPlay();
+		mRun("hold", "wait 0.5", "release");
+		mDrop(clHazardDefs.cHAZARD_G, 9);
+		clHazard_C lSpikes = EngineHost.AllSceneObjects().Single(o => o.activeInHierarchy && o.GetComponent<clHazard_C>() != null).GetComponent<clHazard_C>();
+		float lLastY = 0f;
+		int lChecked = 0;
+		for (int i = 0; i < 60; i++)
+		{
+			pHost.Wait(1f / 60f);
+			float lY = lSpikes.pMesh.mesh.vertices[5].y;
+			if (lY != lLastY)
+			{
+				Assert.Equal(lY > 0.1f, lSpikes.pCollider.enabled);
+				lChecked++;
+			}
+			lLastY = lY;
+		}
+		Assert.True(lChecked >= 8);
+	}
+
 	// a gem in the player's way is picked up without paying a token (coins do, see above)
 	[Fact]
 	public void AGemIsPickedUpAndPaysNoToken()

@@ -32,8 +32,12 @@ public class ShopTests : GameTest
 		Assert.Equal(5, mMenu());
 		clSwipeControl lSwipe = clSubShop.GetInstance().swipeControl;
 
-		// 100 tokens buy a random cube (not 0, 1 or the question mark), selected at once, with its popup
+		// 100 tokens buy a random cube (not 0, 1 or the question mark), selected at once, with its popup;
+		// the unlock button, disabled under the finger, goes back to its own size
+		Transform lUnlock = clSubShop.GetInstance().pUnlockRandomPivot.transform;
+		Vector3 lScale = lUnlock.localScale;
 		mRun("tap NTF_UNLOCK_BTN", "wait 1");
+		Assert.Equal(lScale, lUnlock.localScale);
 		int lCube = lProfile.mGetShopIndex();
 		Assert.InRange(lCube, 2, 44);
 		Assert.True(lProfile.mGetShopPurchaseState(lCube));
