@@ -341,8 +341,7 @@ public class clPlayer : clMonoBase
             // frame.
             if (clGameData.pPlayer.pStepNum != pStepNum)
             {
-                if (clGameData.pProperties.pFloor == 0) { clGameData.pPlayer.pStepCount = pStepNum; }
-                else { clGameData.pPlayer.pStepCount = (clGameData.pProperties.pFloor * cNUMBER_OF_STEPS) + pStepNum; }
+                clGameData.pPlayer.pStepCount = (clGameData.pProperties.pFloor * cNUMBER_OF_STEPS) + pStepNum;
                 clGameData.pPlayer.pStepCountDebug++;
             }
             clGameData.pPlayer.pSideNum = pSideNum;
