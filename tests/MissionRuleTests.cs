@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue 5: missions advance and complete from play, are saved to ms.dat and read back; the callbacks' rules.
+// Missions advance and complete from play, are saved to ms.dat and read back; the callbacks' rules.
 // Slots equal rows of clMissionDefs.missionDefinitions (e.g. 0 "100 orbs", 4 "5 orbs in a run", 43 "play 10 times").
 public class MissionRuleTests : GameTest
 {

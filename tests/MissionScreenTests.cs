@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 13: the in-run banner of a completed mission, the main menu's counter, the reward popup and
+// The in-run banner of a completed mission, the main menu's counter, the reward popup and
 // the missions screen.
 public class MissionScreenTests : GameTest
 {

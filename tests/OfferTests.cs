@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The offers of the game-over screen (issue 9), each taken from its button as a user would.
+// The offers of the game-over screen, each taken from its button as a user would.
 public class OfferTests : GameTest
 {
 	// a run (from the main menu, the game-over screen or under way), held until the game-over screen shows
