@@ -84,7 +84,7 @@ public class clGameData
 		public int pSideNum;
 		public int pStepNum;
 		public int pStepCount;
-		public int pStepCountDebug;
+		public int pStepsTaken;
 	}
 
 	public struct stLocalization

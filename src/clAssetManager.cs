@@ -50,15 +50,15 @@ public class clAssetManager : MonoBehaviour
 		{
 			switch( aType )
 			{
-				case 4:
+				case clGameDefs.cGAME_ELEMENT_HAZARD:
 					pCurrent.pList = pHazards;
-					pCurrent.pType = 4;
+					pCurrent.pType = clGameDefs.cGAME_ELEMENT_HAZARD;
 					pCurrent.pTypesDef = clHazardDefs.cTYPES_DEF;
 					pCurrent.pAssetPath = clHazardDefs.cASSET_PATH;
 					break;
-				case 2:
+				case clGameDefs.cGAME_ELEMENT_ITEM:
 					pCurrent.pList = pItems;
-					pCurrent.pType = 2;
+					pCurrent.pType = clGameDefs.cGAME_ELEMENT_ITEM;
 					pCurrent.pTypesDef = clItemDefs.cTYPES_DEF;
 					pCurrent.pAssetPath = clItemDefs.cASSET_PATH;
 					break;
@@ -97,19 +97,19 @@ public class clAssetManager : MonoBehaviour
 	{
 		for( int _RepeatCount = 0; _RepeatCount < aElementCount; ++_RepeatCount )
 		{
-			for( int _TourIdx = aStartIdx; _TourIdx < aAssetCount; ++_TourIdx )
+			for( int _TypeIdx = aStartIdx; _TypeIdx < aAssetCount; ++_TypeIdx )
 			{
-				string _AssetPath = aAssetPath + aAssetDef[ _TourIdx ].pAssetPath;
+				string _AssetPath = aAssetPath + aAssetDef[ _TypeIdx ].pAssetPath;
 				GameObject _ReferenceModel = Instantiate( Resources.Load( _AssetPath ) ) as GameObject;
 
 				if( _ReferenceModel != null )
 				{
-					_ReferenceModel.name = aAssetDef[ _TourIdx ].pName;
+					_ReferenceModel.name = aAssetDef[ _TypeIdx ].pName;
 					_ReferenceModel.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder( aType );
 					_ReferenceModel.transform.position = new Vector3( 0.0f, 0.0f, 0.0f );
 					_ReferenceModel.SetActive( false );
 
-					mAddAsset( aType, aAssetDef[ _TourIdx ].pID, ref _ReferenceModel );
+					mAddAsset( aType, aAssetDef[ _TypeIdx ].pID, ref _ReferenceModel );
 				}
 			}
 		}
@@ -122,11 +122,11 @@ public class clAssetManager : MonoBehaviour
 		switch( pCacheIndex )
 		{
 			case 0:
-				mCreateAssetCache( 4, 0, 5 + 2, clHazardDefs.cASSET_PATH, clHazardDefs.cTYPES_DEF, 10 );
+				mCreateAssetCache( clGameDefs.cGAME_ELEMENT_HAZARD, 0, clHazardDefs.cTYPE_COUNT, clHazardDefs.cASSET_PATH, clHazardDefs.cTYPES_DEF, 10 );
 			break;
 
 			case 1:
-				mCreateAssetCache( 2, 0, 3 + 1, clItemDefs.cASSET_PATH, clItemDefs.cTYPES_DEF, 4 );
+				mCreateAssetCache( clGameDefs.cGAME_ELEMENT_ITEM, 0, clItemDefs.cTYPE_COUNT, clItemDefs.cASSET_PATH, clItemDefs.cTYPES_DEF, 4 );
 			break;
 		}
 

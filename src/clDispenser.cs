@@ -279,15 +279,15 @@ public class clDispenser : MonoBehaviour
         float lTimePct = pTimeMove / clGameData.pGame.pSpeed;
         // Mathf.Lerp clamps its t to the range 0 to 1, so the offset never exceeds 1.1 even when a
         // frame overshoots.
-        float lNewPos = Mathf.Lerp(0f, 1.1f, lTimePct);
-        pTransform.position = new Vector3(0, pPosY + lNewPos, 0f);
+        float lStepOffset = Mathf.Lerp(0f, 1.1f, lTimePct);
+        pTransform.position = new Vector3(0, pPosY + lStepOffset, 0f);
 
         // When a step completes, the full 1.1 is folded into pPosY and the timer restarts from
         // zero, so time past the end of the step is dropped rather than carried over.
         if (lTimePct >= 1f)
         {
             pTimeMove = 0f;
-            pPosY += lNewPos;
+            pPosY += lStepOffset;
         }
 	}
 
@@ -325,14 +325,14 @@ public class clDispenser : MonoBehaviour
 					for (int j = 0; j < cPATTERN_EXTRA_DUPLICATES.Length; j++) {
 						if (lLast == cPATTERN_EXTRA_DUPLICATES [j]) {
 							for (int k = 0; k < lPatternIndexes.Count; k++) {
-								bool lBreak = false;
+								bool lIsDuplicate = false;
 								for (int m = 0; m < cPATTERN_EXTRA_DUPLICATES.Length; m++) {
 									if (lPatternIndexes [k] == cPATTERN_EXTRA_DUPLICATES [m]) {
-										lBreak = true;
+										lIsDuplicate = true;
 										break;
 									}
 								}
-								if (lBreak == false) {
+								if (lIsDuplicate == false) {
 									lIndex = k;
 									break;
 								}
@@ -372,7 +372,6 @@ public class clDispenser : MonoBehaviour
 	{
         if (pEnabled == false) return;
 
-		var lPatternNum = pPath[pPathIdx].pPatternIdx;
 		var lEntryNum = pPath[pPathIdx].pEntryIdx;
 
 		// Only pEntryIdx matters here; the table is always cPATTERN_TUTORIAL.
@@ -500,9 +499,9 @@ public class clDispenser : MonoBehaviour
 			var lHazards = cPATTERNS[lPatternNum].pPattern[lEntryNum];
 			for(int j = 0; j < lHazards.Length; j++)
 			{
-				int s = lHazards[j].pStepNum+lStep;
+				int lHazardStep = lHazards[j].pStepNum+lStep;
 
-				if(s >= clGameData.pPlayer.pStepCount) return;
+				if(lHazardStep >= clGameData.pPlayer.pStepCount) return;
 			}
 			lStep +=10;
 		}

@@ -182,7 +182,7 @@ public class clEngine : MonoBehaviour
 					{
 						//Notify that we are stoping the player
 						clMissionCallbacks.NotifyPlayerStop();
-						clMissionSystem.NotifyMissionEvent(9, 1, null);
+						clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_STOP_ON_STAIRS, 1, null);
 					}
 					break;
 			}
@@ -194,21 +194,21 @@ public class clEngine : MonoBehaviour
 	private void mCreateTower()
 	{
 		string path = "Game/Tower";
-		GameObject gameObject = (GameObject) Instantiate( Resources.Load( path ) );
-		gameObject.name = "Tower";
-		gameObject.transform.parent = transform;
+		GameObject lObject = (GameObject) Instantiate( Resources.Load( path ) );
+		lObject.name = "Tower";
+		lObject.transform.parent = transform;
 
-		pTower = gameObject.GetComponent<clTower>();
+		pTower = lObject.GetComponent<clTower>();
 	}
 
 	private void mCreateStairway()
 	{
 		string path = "Game/Stairway";
-		GameObject gameObject = (GameObject) Instantiate( Resources.Load( path ) );
-		gameObject.name = "Stairway";
-		gameObject.transform.parent = transform;
+		GameObject lObject = (GameObject) Instantiate( Resources.Load( path ) );
+		lObject.name = "Stairway";
+		lObject.transform.parent = transform;
 
-		pStairway = gameObject.GetComponent<clStairway>();
+		pStairway = lObject.GetComponent<clStairway>();
 	}
 
 	private void mCreatePlayer()
@@ -225,21 +225,21 @@ public class clEngine : MonoBehaviour
 	private void mCreateShadow()
 	{
 		string path = "Game/Shadow";
-		GameObject gameObject = (GameObject) Instantiate( Resources.Load( path ) );
-		gameObject.name = "Shadow";
-		gameObject.transform.parent = transform;
+		GameObject lObject = (GameObject) Instantiate( Resources.Load( path ) );
+		lObject.name = "Shadow";
+		lObject.transform.parent = transform;
 
-		pShadow = gameObject.GetComponent<clShadow>();
+		pShadow = lObject.GetComponent<clShadow>();
 	}
 
 	private void mCreateDispenser()
 	{
 		string path = "Game/Dispenser";
-		GameObject gameObject = (GameObject) Instantiate( Resources.Load( path ) );
-		gameObject.name = "Dispenser";
-		gameObject.transform.parent = transform;
+		GameObject lObject = (GameObject) Instantiate( Resources.Load( path ) );
+		lObject.name = "Dispenser";
+		lObject.transform.parent = transform;
 
-		pDispenser = gameObject.GetComponent<clDispenser>();
+		pDispenser = lObject.GetComponent<clDispenser>();
 	}
 
 	private void mProcess()
@@ -306,13 +306,13 @@ public class clEngine : MonoBehaviour
 			// Increase game speed only until a limit
 			else
 			{
-				if ( clGameData.pGame.pSpeed > 1.2f )
+				if ( clGameData.pGame.pSpeed > clGameDefs.cGAME_SPEED_MAXIMAL )
 				{
 					clGameData.pGame.pSpeed -= 0.025f;
 				}
 				else
 				{
-					clGameData.pGame.pSpeed = 1.2f;
+					clGameData.pGame.pSpeed = clGameDefs.cGAME_SPEED_MAXIMAL;
 				}
 			}
 		}

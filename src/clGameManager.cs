@@ -62,7 +62,7 @@ public class clGameManager : MonoBehaviour
             clGameRefs.pMenuManager = new clGenericHolder<clMenuManager>();
             clGameRefs.pMenuManager.mAssign(ref lObj);
             clGameRefs.pMenuManager.pScript.Initialize();
-            clGameRefs.pSoundManager.mPlayMusic(0, true, 0);
+            clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_DEFAULT, true, 0);
         }
         else
         {
@@ -218,12 +218,12 @@ public class clGameManager : MonoBehaviour
 
         if (pTutorial == false)
         {
-            clGameRefs.pSoundManager.mPlaySound(13, 0.6f);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_DRUMS, 0.6f);
         }
         else
         {
             clGameRefs.pMenuManager.pScript.RequestMenuIndex(3);
-            clGameRefs.pSoundManager.mPlaySound(17, 0.25f);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_ENTER, 0.25f);
         }
 
         pStartSeq = enStartSeq.FadeIn;
@@ -245,7 +245,7 @@ public class clGameManager : MonoBehaviour
                 {
                     if (pTutorial == false)
                     {
-                        clGameRefs.pSoundManager.mPlayMusic(1, true, 0);
+                        clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_GAME, true, 0);
                         clGameRefs.pAdManager.mShowBanner();
                     }
                     else
@@ -501,7 +501,7 @@ public class clGameManager : MonoBehaviour
         clGameData.pProperties.pScore, null);
         clMissionSystem.EvaluateMissionSlotsCompletion();
 
-        clGameRefs.pSoundManager.mPlayMusic(0, true, 0);
+        clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_DEFAULT, true, 0);
         clGameRefs.pAdManager.mAvaliate();
 
         clGameData.pGame.pRunning = false;
@@ -573,7 +573,7 @@ public class clGameManager : MonoBehaviour
 
         mSetPause(false); //no popup menus
 
-        clGameRefs.pSoundManager.mPlaySound(0);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
         pResetGame = enResetGame.FadeOut;
         pResetTarget = enResetGame.MainMenu;
         pPrgCtrl = enPrgCtrl.Reset;

@@ -51,8 +51,7 @@ public class clHazard : clMonoBase
     protected void mRaycast(Vector3 aDirection, float aDistance, float aOffsetX, float aOffsetY, float aOffsetZ, ref stRayResult aRayResult)
     {
         Vector3 lOrigin = new Vector3(pTransform.position.x + aOffsetX, pTransform.position.y + aOffsetY, pTransform.position.z + aOffsetZ);
-        Vector3 lDirection = aDirection;
-        Ray lRay = new Ray(lOrigin, lDirection);
+        Ray lRay = new Ray(lOrigin, aDirection);
         RaycastHit lRaycast = new RaycastHit();
 
         if (Physics.Raycast(lRay, out lRaycast, aDistance, pLayerMask))

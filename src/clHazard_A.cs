@@ -166,13 +166,13 @@ public class clHazard_A : clHazard
         pShadowTime += Time.deltaTime;
         // Lerp clamps, so after the duration the shadow stays at scale 1.2 and full alpha. Halfway
         // through it is at 0.6 and alpha 0.5.
-        float time = pShadowTime / pShadowDuration;
-        float scale = Mathf.Lerp(0, 1.2f, time);
+        float lFactor = pShadowTime / pShadowDuration;
+        float scale = Mathf.Lerp(0, 1.2f, lFactor);
 
         pShadowFloor.localScale = new Vector3(scale, scale, scale);
 
         Color lColor = pShadowRenderer.material.color;
-        lColor.a = Mathf.Lerp(0, 1, time);
+        lColor.a = Mathf.Lerp(0, 1, lFactor);
         pShadowRenderer.material.color = lColor;
     }
 
@@ -186,7 +186,7 @@ public class clHazard_A : clHazard
 
         if (clGameData.pGame.pMode == clGameData.enGameMode.Normal)
         {
-            clGameRefs.pSoundManager.mPlaySound(14);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HAZARD_A_EXPLODE);
         }
 
         // The object is deactivated but pEnabled is left true, so reuse depends on mDefaults.

@@ -162,7 +162,7 @@ public class clHazard_B : clHazard
 
                         // Sound 21 starts as the stretch begins, with the grow length passed as
                         // the second argument.
-                        mPlaySound(21, cDURATION_ACTION);
+                        mPlaySound(clGameDefs.cSOUND_HAZARD_C_SPIKE, cDURATION_ACTION);
                     }
                 }
                 break;

@@ -130,9 +130,9 @@ public class clHazard_C : clHazard
         // so the array is edited and assigned back. Reading MeshFilter.mesh gives this object its
         // own mesh instance, so other objects sharing the asset are left unchanged.
         Vector3[] lVertices = pMesh.mesh.vertices;
-        for(int i1 = 0; i1 < lVertices.Length; i1++)
+        for(int i = 0; i < lVertices.Length; i++)
         {
-            lVertices[i1].y = cPOSY_DEFAULT;
+            lVertices[i].y = cPOSY_DEFAULT;
         }
         pMesh.mesh.vertices = lVertices;
         // Bounds are recomputed so they match the flattened shape.
@@ -156,7 +156,7 @@ public class clHazard_C : clHazard
 
                         // Sound 21 plays as the rise begins, with the rise length as the second
                         // argument.
-                        mPlaySound(21, cDURATION_ACTION);
+                        mPlaySound(clGameDefs.cSOUND_HAZARD_C_SPIKE, cDURATION_ACTION);
                     }
                 }
                 break;

@@ -142,7 +142,7 @@ public class clHazard_D : clHazard
                 pShadow.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 
                 pJump.pForce = cJUMP_IMPULSE;
-                mPlaySound(19,0.1f);
+                mPlaySound(clGameDefs.cSOUND_HAZARD_D_BOUNCE,0.1f);
             }
             else
             {

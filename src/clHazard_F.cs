@@ -82,7 +82,7 @@ public class clHazard_F : clHazard
 
 		if (lLastTime < lLanding && pActionTime >= lLanding)
 		{
-			mPlaySound(20, cDURATION_DROP);
+			mPlaySound(clGameDefs.cSOUND_HAZARD_F_STOMP, cDURATION_DROP);
 		}
 
 		float lPosY = 0.0f;

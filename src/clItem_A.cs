@@ -16,7 +16,7 @@ public class clItem_A : clItem {
 
     public override void mHit() {
         mFireParticle("Item_A_Explode", pTransform.position, false);
-        clGameRefs.pSoundManager.mPlaySound(2);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_COIN);
 
         pTransform.gameObject.SetActive(false);
     }

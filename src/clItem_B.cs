@@ -21,7 +21,7 @@ public class clItem_B : clItem {
     }
 
     public override void mHit() {
-        clGameRefs.pSoundManager.mPlaySound(26);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUBY);
 
         pTransform.gameObject.SetActive(false);
     }

@@ -104,7 +104,7 @@ public float pAR;
 //-------------------
 void mApplyQualitySettings()
 {
-	Application.targetFrameRate = 60;
+	Application.targetFrameRate = clGameDefs.cTARGET_FRAME_RATE;
 	
 	//In case of mobile platforms, adjust some values
 	if( clAuxFunctions.mIsMobile() && Application.platform == RuntimePlatform.Android )
@@ -157,9 +157,9 @@ void mAway()
 	
 	//Position
 	float lRate = pTime / lAWAY_TIME;
-	float lVal = Mathf.Lerp(0.0f,20.0f,lRate);
+	float lPosXZ = Mathf.Lerp(0.0f,20.0f,lRate);
 	
-	pParent.position = new Vector3(lVal,pParent.position.y,lVal);
+	pParent.position = new Vector3(lPosXZ,pParent.position.y,lPosXZ);
 
 	//End
 	if(lRate >= 1.0f)
@@ -212,7 +212,7 @@ public void mSetCtrlToIdle()
 //Go Particle
 public void FireGoParticle()
 {
-	GameObject lParticle = GameObject.Instantiate(textParticleGoPrefab) as GameObject;
+	GameObject lParticle = GameObject.Instantiate(textParticleGoPrefab);
 
 	clTextParticle lComp = lParticle.GetComponent<clTextParticle>();
 
@@ -288,7 +288,7 @@ void Awake()
 
 void Start()
 {
-	pAR = pCamera.aspect/0.7496617f;//Reference aspect ratio
+	pAR = pCamera.aspect/clGameDefs.cASPECT_RATIO;//Reference aspect ratio
 	pScaleHeight = (pAR - 1.0f) * 2.0f;
 
 	pViewSize.mSetCurrent(pCamera.orthographicSize,pCamera.aspect);

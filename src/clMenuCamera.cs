@@ -47,7 +47,7 @@ public class clMenuCamera : MonoBehaviour
 	
 	void Start () 
 	{
-		float lAR = pCamera.aspect/0.7496617f;//Reference aspect ratio
+		float lAR = pCamera.aspect/clGameDefs.cASPECT_RATIO;//Reference aspect ratio
 		lAR = (lAR - 1.0f) * 2.0f;
 		
 		mSetViewSize();

@@ -56,7 +56,7 @@ public class clPlayer : clMonoBase
     /// <summary>
     /// Start corner with x at +1.8 and z at -1.8, where the first side along z begins.
     /// </summary>
-    private readonly Vector3 cPOSITION_DEFAULT = new Vector3(1.8f, 0.075f, -1.8f);
+    private readonly Vector3 cPOSITION_DEFAULT = new Vector3(cDISTANCE_SIDE, cDISTANCE_GROUND, -cDISTANCE_SIDE);
     private float cDIMENSION_LENGTH = 0.3f;
     /// <summary>
     /// Seconds spent on the current side while moving, or since the drop began while falling; reset
@@ -191,48 +191,48 @@ public class clPlayer : clMonoBase
         pTime += Time.deltaTime;
         // Progress along the side, where pSpeed is the seconds one side takes. Mathf.Lerp clamps
         // it to 0 to 1, so an overshoot on the last frame lands exactly on the corner.
-        var aPosition = (pTime / clGameData.pGame.pSpeed);
+        var aProgress = (pTime / clGameData.pGame.pSpeed);
         // The height uses a shorter duration, so the climb ends before the forward travel. With
         // pSpeed 1.4, aRatioCrouch is 0.12 and aSpeedCrouch 1.28, so y reaches the next floor
         // after 1.28 s and holds there for the rest of the side.
         var aRatioCrouch = clGameData.pGame.pSpeed * 0.12f / 1.4f;
         var aSpeedCrouch = clGameData.pGame.pSpeed - aRatioCrouch;
         var aCrouching = pTime / aSpeedCrouch;
-        var aPosition_ = pTransform.position;
-        var aRotation_ = 0.0f;
+        var aPosition = pTransform.position;
+        var aRotation = 0.0f;
         switch (pMovement.pAxis)
         {
             case cAXIS_X:
                 {
-                    aPosition_.x = Mathf.Lerp(pMovement.pForward.pSource, pMovement.pForward.pTarget, aPosition);
-                    aPosition_.y = Mathf.Lerp(pMovement.pHeight.pSource, pMovement.pHeight.pTarget, aCrouching);
-                    pTransform.position = aPosition_;
+                    aPosition.x = Mathf.Lerp(pMovement.pForward.pSource, pMovement.pForward.pTarget, aProgress);
+                    aPosition.y = Mathf.Lerp(pMovement.pHeight.pSource, pMovement.pHeight.pTarget, aCrouching);
+                    pTransform.position = aPosition;
                     // The roll is rebuilt from the progress every frame rather than added to, so
                     // half way along a side it is 540 degrees; the sign depends on which way along
                     // x the player travels.
-                    if (pDirection == enDirection.enXNP) { aRotation_ = Mathf.Lerp(0.0f, -cROTATION_ANGLE, aPosition); }
-                    if (pDirection == enDirection.enXPN) { aRotation_ = Mathf.Lerp(0.0f, +cROTATION_ANGLE, aPosition); }
+                    if (pDirection == enDirection.enXNP) { aRotation = Mathf.Lerp(0.0f, -cROTATION_ANGLE, aProgress); }
+                    if (pDirection == enDirection.enXPN) { aRotation = Mathf.Lerp(0.0f, +cROTATION_ANGLE, aProgress); }
                     pMesh.localRotation = Quaternion.identity;
-                    pMesh.localRotation = Quaternion.Euler(0.0f, 0.0f, aRotation_);
+                    pMesh.localRotation = Quaternion.Euler(0.0f, 0.0f, aRotation);
                 }
                 break;
             case cAXIS_Z:
                 {
-                    aPosition_.z = Mathf.Lerp(pMovement.pForward.pSource, pMovement.pForward.pTarget, aPosition);
-                    aPosition_.y = Mathf.Lerp(pMovement.pHeight.pSource, pMovement.pHeight.pTarget, aCrouching);
-                    pTransform.position = aPosition_;
+                    aPosition.z = Mathf.Lerp(pMovement.pForward.pSource, pMovement.pForward.pTarget, aProgress);
+                    aPosition.y = Mathf.Lerp(pMovement.pHeight.pSource, pMovement.pHeight.pTarget, aCrouching);
+                    pTransform.position = aPosition;
                     // Moving along z rolls about x instead, again with the sign set by the
                     // direction of travel.
-                    if (pDirection == enDirection.enZNP) { aRotation_ = Mathf.Lerp(0.0f, +cROTATION_ANGLE, aPosition); }
-                    if (pDirection == enDirection.enZPN) { aRotation_ = Mathf.Lerp(0.0f, -cROTATION_ANGLE, aPosition); }
+                    if (pDirection == enDirection.enZNP) { aRotation = Mathf.Lerp(0.0f, +cROTATION_ANGLE, aProgress); }
+                    if (pDirection == enDirection.enZPN) { aRotation = Mathf.Lerp(0.0f, -cROTATION_ANGLE, aProgress); }
                     pMesh.localRotation = Quaternion.identity;
-                    pMesh.localRotation = Quaternion.Euler(aRotation_, 0.0f, 0.0f);
+                    pMesh.localRotation = Quaternion.Euler(aRotation, 0.0f, 0.0f);
                 }
                 break;
         }
         // Until the side is done nothing else changes. Once it is done, any time past 1 is dropped
         // when pTime is reset.
-        if (aPosition < 1.0f) { return; }
+        if (aProgress < 1.0f) { return; }
         pTime = 0.0f;
         pFloor++;
         // The shared floor value is updated before mCheckpoint runs, and the mission event
@@ -258,7 +258,7 @@ public class clPlayer : clMonoBase
                 // Always true here, because pStepNum was just set to -1.
                 if (pStepNum < (cNUMBER_OF_STEPS - 1))
                 {
-                    for (int i = 0; i < 11; i++)
+                    for (int i = 0; i < cNUMBER_OF_STEPS; i++)
                     {
                         var aDimension = cDIMENSIONS_SIDE_STEPS[pSideNum].pSteps[i].pStart;
                         // Side 0 travels toward +z. At z 0.3 the seven starts from -1.625 to 0.175
@@ -277,7 +277,7 @@ public class clPlayer : clMonoBase
             case 1:
                 if (pStepNum < (cNUMBER_OF_STEPS - 1))
                 {
-                    for (int i = 0; i < 11; i++)
+                    for (int i = 0; i < cNUMBER_OF_STEPS; i++)
                     {
                         var aDimension = cDIMENSIONS_SIDE_STEPS[pSideNum].pSteps[i].pStart;
                         // Side 1 travels toward -x, so a start counts once x is below it.
@@ -293,7 +293,7 @@ public class clPlayer : clMonoBase
             case 2:
                 if (pStepNum < (cNUMBER_OF_STEPS - 1))
                 {
-                    for (int i = 0; i < 11; i++)
+                    for (int i = 0; i < cNUMBER_OF_STEPS; i++)
                     {
                         var aDimension = cDIMENSIONS_SIDE_STEPS[pSideNum].pSteps[i].pStart;
                         // Side 2 travels toward -z.
@@ -309,7 +309,7 @@ public class clPlayer : clMonoBase
             case 3:
                 if (pStepNum < (cNUMBER_OF_STEPS - 1))
                 {
-                    for (int i = 0; i < 11; i++)
+                    for (int i = 0; i < cNUMBER_OF_STEPS; i++)
                     {
                         var aDimension = cDIMENSIONS_SIDE_STEPS[pSideNum].pSteps[i].pStart;
                         // Side 3 travels toward +x.
@@ -342,7 +342,7 @@ public class clPlayer : clMonoBase
             if (clGameData.pPlayer.pStepNum != pStepNum)
             {
                 clGameData.pPlayer.pStepCount = (clGameData.pProperties.pFloor * cNUMBER_OF_STEPS) + pStepNum;
-                clGameData.pPlayer.pStepCountDebug++;
+                clGameData.pPlayer.pStepsTaken++;
             }
             clGameData.pPlayer.pSideNum = pSideNum;
             clGameData.pPlayer.pStepNum = pStepNum;
@@ -358,7 +358,7 @@ public class clPlayer : clMonoBase
         // mEnabled zeroes pTime when entering Fall, so the screen grab is requested only on the
         // first frame.
         if (pTime == 0.0f) { clGameRefs.pMainCamera.pScript.RequestGrabScreen(); }
-        pTime = pTime += pDeltaTime;
+        pTime += pDeltaTime;
         var aForce = 6.0f * Time.deltaTime;
         pTransform.position = new Vector3(pTransform.position.x, pTransform.position.y + (-aForce), pTransform.position.z);
         // 0.8 s at 6 units per second covers 4.8 units, so only a player starting higher than 4.8
@@ -366,14 +366,14 @@ public class clPlayer : clMonoBase
         // explodes instead.
         if (pTime > 0.8f)
         {
-            clGameRefs.pSoundManager.mPlaySound(1);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_EXPLODE);
             this.gameObject.SetActive(false);
         }
         else if(pTransform.position.y < 0.0f)
         {
             mFireParticle("PlayerExplode", pTransform.position, false);
             this.gameObject.SetActive(false);
-            clGameRefs.pSoundManager.mPlaySound(1);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_EXPLODE);
         }
     }
     /// <summary>
@@ -439,7 +439,7 @@ public class clPlayer : clMonoBase
                 // An item with ID 0 also raises the coin event, after the general item event.
                 switch (aItem.pID)
                 {
-                    case 0 /* Coin */: clGameRefs.pGameManager.mEventPlayerCoins(); break;
+                    case clItemDefs.cITEM_A /* Coin */: clGameRefs.pGameManager.mEventPlayerCoins(); break;
                 }
                 break;
         }
@@ -458,7 +458,7 @@ public class clPlayer : clMonoBase
         #region ## VARIABLES: TRANSACTIONS ##
         // First side: along z from -1.8 to 1.8, rising from ground height to the first floor,
         // which matches enZNP and the start position.
-        pMovement = new stMovement(0, -cDISTANCE_SIDE, cDISTANCE_SIDE, cDISTANCE_GROUND, cDISTANCE_GROUND + cDISTANCE_HEIGHT);
+        pMovement = new stMovement(cAXIS_Z, -cDISTANCE_SIDE, cDISTANCE_SIDE, cDISTANCE_GROUND, cDISTANCE_GROUND + cDISTANCE_HEIGHT);
         pDirection = enDirection.enZNP;
         pTransform.position = cPOSITION_DEFAULT;
         // Idle until mEnabled(true) is called.
@@ -576,7 +576,7 @@ public class clPlayer : clMonoBase
                     if (pDeathDelay >= 2)
                     {
                         mFireParticle("PlayerExplode", pTransform.position, false);
-                        clGameRefs.pSoundManager.mPlaySound(1);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_EXPLODE);
                         this.gameObject.SetActive(false);
                         clGameRefs.pGameManager.mEventPlayerGameOver();
                     }

@@ -40,16 +40,16 @@ public class clPlayfield : MonoBehaviour
         // code returns null.
         switch (aType)
         {
-            case 0: return pFolder.pPlayers;
-            case 1: return pFolder.pPlatforms;
-            case 2: return pFolder.pItems;
-            case 3: return pFolder.pBarriers;
-            case 4: return pFolder.pHazards;
-            case 5: return pFolder.pEnemies;
-            case 6: return pFolder.pProps;
+            case clGameDefs.cGAME_ELEMENT_PLAYER: return pFolder.pPlayers;
+            case clGameDefs.cGAME_ELEMENT_PLATFORM: return pFolder.pPlatforms;
+            case clGameDefs.cGAME_ELEMENT_ITEM: return pFolder.pItems;
+            case clGameDefs.cGAME_ELEMENT_BARRIER: return pFolder.pBarriers;
+            case clGameDefs.cGAME_ELEMENT_HAZARD: return pFolder.pHazards;
+            case clGameDefs.cGAME_ELEMENT_ENEMY: return pFolder.pEnemies;
+            case clGameDefs.cGAME_ELEMENT_PROP: return pFolder.pProps;
             // Projectiles & Particles
-            case 100: return pFolder.pProjectiles;
-            case 101: return pFolder.pParticles;
+            case clGameDefs.cGAME_ELEMENT_PROJECTILE: return pFolder.pProjectiles;
+            case clGameDefs.cGAME_ELEMENT_PARTICLE: return pFolder.pParticles;
             default: return null;
         }
     }

@@ -144,8 +144,7 @@ public class clShadow : MonoBehaviour
     private void mRaycast(Vector3 aDirection, float aDistance, float aOffsetX, float aOffsetY, float aOffsetZ, ref stRayResult aRayResult)
 	{
 		Vector3 LOrigin = new Vector3(pTransform.position.x + aOffsetX, pTransform.position.y + aOffsetY, pTransform.position.z + aOffsetZ);
-		Vector3 LDirection = aDirection;
-		Ray LRay = new Ray(LOrigin, LDirection);
+		Ray LRay = new Ray(LOrigin, aDirection);
 		RaycastHit LHit = new RaycastHit();
 
         if (Physics.Raycast(LRay, out LHit, aDistance, pLayerMask))

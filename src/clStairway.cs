@@ -20,7 +20,7 @@ public class clStairway : MonoBehaviour
 	/// <summary>
 	/// Stair 1's last step; with 10, 32 and 43 it forms the four end-of-stair checks.
 	/// </summary>
-	private const int cSTEP_START_ACTIVE_LIMIT = 21;
+	private const int cSTEP_STAIR_1_LAST = 21;
 	private const float cSTEP_FALL_START_TIME = 1f;
 	/// <summary>
 	/// Height a stair rises each time it is recycled.
@@ -188,16 +188,16 @@ public class clStairway : MonoBehaviour
 		int LStepIndex = 00;
 		for (int i = 00; i < pStairs.Length; i++)
 		{
-			foreach (Transform LStair in pStairs[i].transform)
+			foreach (Transform LStep in pStairs[i].transform)
 			{
 				pSteps[LStepIndex].pCtrl = enStepCtrl.Idle;
-				pSteps[LStepIndex].pTransform = LStair;
-				pSteps[LStepIndex].pPosition.pDefault = LStair.localPosition;
-				pSteps[LStepIndex].pPosition.pCurrent = LStair.localPosition;
-				pSteps[LStepIndex].pRenderer = LStair.GetComponent<MeshRenderer>();
+				pSteps[LStepIndex].pTransform = LStep;
+				pSteps[LStepIndex].pPosition.pDefault = LStep.localPosition;
+				pSteps[LStepIndex].pPosition.pCurrent = LStep.localPosition;
+				pSteps[LStepIndex].pRenderer = LStep.GetComponent<MeshRenderer>();
 				pSteps[LStepIndex].pTime = 0;
 				pSteps[LStepIndex].pActive = (LStepIndex <= 31) ? true : false;
-                LStair.gameObject.SetActive(pSteps[LStepIndex].pActive);
+                LStep.gameObject.SetActive(pSteps[LStepIndex].pActive);
 				++LStepIndex;
 			}
 		}
@@ -221,15 +221,15 @@ public class clStairway : MonoBehaviour
 		int LShadowIndex = 0;
 		for (int i = 0; i < pStairs.Length; i++)
 		{
-			foreach (Transform LStair in pStairs[i].transform)
-				foreach (Transform LShadow in LStair)
+			foreach (Transform LStep in pStairs[i].transform)
+				foreach (Transform LShadow in LStep)
 				{
 					pShadows.pTransform[LShadowIndex] = LShadow;
 					++LShadowIndex;
 				}
 		}
 
-		for (int i = 10; i <= 40-1; i++)
+		for (int i = 10; i <= cSHADOW_TOTAL_COUNT-1; i++)
 		{
 			Vector3 LPos = pShadows.pTransform[i].localPosition;
 			LPos.y = cSHADOW_POSITION_OFFSET_Y;
@@ -242,18 +242,18 @@ public class clStairway : MonoBehaviour
 	/// </summary>
 	private void mSetShadowPosition()
 	{
-		int LAux = 0;
+		int LHiddenSide = 0;
 
 		switch (pShadows.pSideNum)
 		{
-			case 0: LAux = 2; break;
-			case 1: LAux = 3; break;
-			case 2: LAux = 0; break;
-			case 3: LAux = 1; break;
+			case 0: LHiddenSide = 2; break;
+			case 1: LHiddenSide = 3; break;
+			case 2: LHiddenSide = 0; break;
+			case 3: LHiddenSide = 1; break;
 		}
 
-		int LShadowIndexStart = cSHADOW_INDEXES[LAux].pStartIdx;
-		int LShadowIndexEnd = cSHADOW_INDEXES[LAux].pEndIdx;
+		int LShadowIndexStart = cSHADOW_INDEXES[LHiddenSide].pStartIdx;
+		int LShadowIndexEnd = cSHADOW_INDEXES[LHiddenSide].pEndIdx;
 
 		for (int i = LShadowIndexStart; i <= LShadowIndexEnd; i++)
 		{
@@ -292,7 +292,7 @@ public class clStairway : MonoBehaviour
             pShadows.pTime += pDeltaTime;
             float LPercent = pShadows.pTime / clGameData.pGame.pSpeed;
 
-			float LAux = Mathf.Lerp(cSHADOW_POSITION_OFFSET_Y, cSHADOW_POSITION_DEFAULT_Y, LPercent);
+			float LShadowY = Mathf.Lerp(cSHADOW_POSITION_OFFSET_Y, cSHADOW_POSITION_DEFAULT_Y, LPercent);
 
 			int LShadowIndexStart = cSHADOW_INDEXES[pShadows.pSideNum].pStartIdx;
 			int LShadowIndexEnd = cSHADOW_INDEXES[pShadows.pSideNum].pEndIdx;
@@ -300,7 +300,7 @@ public class clStairway : MonoBehaviour
 			for (int i = LShadowIndexStart; i <= LShadowIndexEnd; i++)
 			{
 				Vector3 LPos = pShadows.pTransform[i].localPosition;
-				LPos.y = LAux;
+				LPos.y = LShadowY;
 				pShadows.pTransform[i].localPosition = LPos;
 			}
 
@@ -335,11 +335,11 @@ public class clStairway : MonoBehaviour
 
 					// The last step of a stair reappearing creates that stair's item at the
 					// stair's current height; for example, step 32 closes stair 2.
-					if ((i == 10) || (i == cSTEP_START_ACTIVE_LIMIT) || (i == 32) || (i == 43))
+					if ((i == 10) || (i == cSTEP_STAIR_1_LAST) || (i == 32) || (i == 43))
 					{
 						int LStairIdx = 00;
 
-						if (i == cSTEP_START_ACTIVE_LIMIT) LStairIdx = 1;
+						if (i == cSTEP_STAIR_1_LAST) LStairIdx = 1;
 						if (i == 32) LStairIdx = 2;
 						if (i == 43) LStairIdx = 3;
 
@@ -378,9 +378,9 @@ public class clStairway : MonoBehaviour
 		{
 			if (pTimeLost > 0)
 			{
-				float LAux = pTimeLost - (pDeltaTime / cSTEP_SLOW_TIME_FACTOR);
+				float LTimeLostLeft = pTimeLost - (pDeltaTime / cSTEP_SLOW_TIME_FACTOR);
 
-				if (LAux > 0)
+				if (LTimeLostLeft > 0)
 				{
 					pTime += pDeltaTime / cSTEP_SLOW_TIME_FACTOR;
 					pTimeLost -= pDeltaTime / cSTEP_SLOW_TIME_FACTOR;
@@ -409,7 +409,7 @@ public class clStairway : MonoBehaviour
 			// interval.
 			if (
 				(pStepFall.pIndex == 10) ||
-				(pStepFall.pIndex == cSTEP_START_ACTIVE_LIMIT) ||
+				(pStepFall.pIndex == cSTEP_STAIR_1_LAST) ||
 				(pStepFall.pIndex == 32) ||
 				(pStepFall.pIndex == 43))
 			{
@@ -476,7 +476,7 @@ public class clStairway : MonoBehaviour
 	{
 		if (clGameData.pGame.pMode == clGameData.enGameMode.Tutorial) return;
 
-		int LItemID = 0;
+		int LItemID = clItemDefs.cITEM_A;
 
 		if (pItemGem.pEnabled && (clGameData.pPlayer.pStepCount > 34))
 		{
@@ -489,12 +489,12 @@ public class clStairway : MonoBehaviour
 			}
 		}
 
-		float LDistanceY = (LItemID == 0) ? cITEM_COIN_DISTANCE_Y : cITEM_GEM_DISTANCE_Y;
-		clGameRefs.pAssetManager.pScript.mCreateAsset(2, LItemID);
+		float LDistanceY = (LItemID == clItemDefs.cITEM_A) ? cITEM_COIN_DISTANCE_Y : cITEM_GEM_DISTANCE_Y;
+		clGameRefs.pAssetManager.pScript.mCreateAsset(clGameDefs.cGAME_ELEMENT_ITEM, LItemID);
 		
 		Vector3 LPosition = new Vector3(cITEM_POSITION[aStairIdx].x, aStairsPosY + LDistanceY, cITEM_POSITION[aStairIdx].z);
-		clGameRefs.pAssetManager.pScript.mSetAssetProperties(2, LItemID, LPosition);
-		clGameRefs.pAssetManager.pScript.mSetAssetDefaults(2, LItemID, LPosition);
+		clGameRefs.pAssetManager.pScript.mSetAssetProperties(clGameDefs.cGAME_ELEMENT_ITEM, LItemID, LPosition);
+		clGameRefs.pAssetManager.pScript.mSetAssetDefaults(clGameDefs.cGAME_ELEMENT_ITEM, LItemID, LPosition);
     }
 
 	/// <summary>
@@ -521,8 +521,8 @@ public class clStairway : MonoBehaviour
 			}
 
 			// The stair rises by 4.4, for example from y 0 to y 4.4.
-			float LDistanceY = pStairs[LStairIndex].transform.position.y + cSTAIR_DISTANCE_Y;
-			pStairs[LStairIndex].transform.position = new Vector3(pStairs[LStairIndex].transform.position.x, LDistanceY, pStairs[LStairIndex].transform.position.z);
+			float LStairY = pStairs[LStairIndex].transform.position.y + cSTAIR_DISTANCE_Y;
+			pStairs[LStairIndex].transform.position = new Vector3(pStairs[LStairIndex].transform.position.x, LStairY, pStairs[LStairIndex].transform.position.z);
 			pStepReset.pIndex = (pStepReset.pIndex + 1 < pStairs.Length) ? pStepReset.pIndex + 1 : 00;
 		}
 	}
@@ -606,11 +606,11 @@ public class clStairway : MonoBehaviour
                     // One stair's 11 steps take pSpeed seconds, the same as one shadow leg; e.g.
                     // pSpeed 2.2 gives 0.2 s per step.
                     pDuration = clGameData.pGame.pSpeed / cSTEPS_STAIR_COUNT;
-                    int LAux = clGameData.pPlayer.pStepCountDebug - pStepCount;
+                    int LStepLead = clGameData.pPlayer.pStepsTaken - pStepCount;
 
 					// A player lead of 10 or more steps halves the interval, e.g. 0.2 s to 0.1 s,
 					// until the steps catch up.
-					if (LAux > 9)
+					if (LStepLead > 9)
 					{
 						pDuration = pDuration - (pDuration / 2);
 					}
