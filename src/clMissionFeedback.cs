@@ -19,7 +19,7 @@ public class clMissionFeedback : MonoBehaviour {
 
 		elapsedTime = 0f;
 		currentState = 0;
-        clGameRefs.pSoundManager.mPlaySound(24);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_INGAME_MISSION_ACOMPLISHED);
 	}
 	
 	// Update is called once per frame

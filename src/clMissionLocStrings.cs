@@ -74,5 +74,5 @@ public class clMissionLocStrings
 	// ------------------------------------------------------
 	// ------------------- EMPTY STRING ---------------------
 	// ------------------------------------------------------
-	public static string[] cMSTR_XXX						= {"", "", "", "", "", ""};
+	public static string[] cMSTR_EMPTY					= {"", "", "", "", "", ""};
 } 

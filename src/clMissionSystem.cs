@@ -69,11 +69,11 @@ public class clMissionSystem : MonoBehaviour
 						missionID		= clMissionSystem.missionSlots[currentSlotID].missionID;
 						
 						// instantiate feedback
-						feedbackGo		= (GameObject)Instantiate( manager.feedbackPrefab );
+						feedbackGo		= Instantiate( manager.feedbackPrefab );
 						
 						if ( feedbackGo != null )
 						{
-							feedbackScript = (clMissionFeedback)feedbackGo.GetComponent<clMissionFeedback>();
+							feedbackScript = feedbackGo.GetComponent<clMissionFeedback>();
 							if ( feedbackScript == null )
 							{
 								Debug.Log( "ERROR: Unable to retrieve feedback script from feedback prefab!" );
@@ -149,8 +149,8 @@ public class clMissionSystem : MonoBehaviour
 
 		// clear missions data
 		missionSlots					= new	clMissionDefs.stMissionData[ clMissionDefs.MISSION_COUNT ];
-		missionClassScanStartIndex		= new	int[ 14 ];
-		missionClassScanEndIndex		= new	int[ 14 ];
+		missionClassScanStartIndex		= new	int[ clMissionDefs.KNOWN_MISSION_EVENT_TYPES_COUNT ];
+		missionClassScanEndIndex		= new	int[ clMissionDefs.KNOWN_MISSION_EVENT_TYPES_COUNT ];
 					
 		//--------------------------------------
 		inGameAchievementDisplayData	= new clIngameAchievementDisplayData( this );
@@ -237,7 +237,7 @@ public class clMissionSystem : MonoBehaviour
 			missionCompletedOnexecutionFrameCount								= 0;
 			
 			// Notify mission event on which all missions are checked and we break to general missions
-			NotifyMissionEvent( 3, numberOfMissionCompletedTriggersDuringFrame, null );
+			NotifyMissionEvent( clMissionDefs.MISSION_EVENT_CHALLENGE_COMPLETED, numberOfMissionCompletedTriggersDuringFrame, null );
 		}
 	}
 		
@@ -339,7 +339,7 @@ public class clMissionSystem : MonoBehaviour
 	private static void BuildMissionSlotsScanIndexes()
 	{
 		int eventName;
-		for ( eventName = 0; eventName < 14 ; eventName++ )
+		for ( eventName = 0; eventName < clMissionDefs.KNOWN_MISSION_EVENT_TYPES_COUNT ; eventName++ )
 		{
 			// flag to sign when the index of the slot has been found - for the first mission slot of the class
 			bool			initialMissionSlotFound = false;
@@ -376,8 +376,8 @@ public class clMissionSystem : MonoBehaviour
 	// paramData is a context realted buffer that might be CHANGABLE
 	public static int NotifyMissionEvent( int eventName, int paramCount, UnityEngine.Object paramData = null )
 	{
-		int						completionFlag			= -1;
-		int						returnCode				= -1;
+		int						completionFlag			= clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
+		int						returnCode				= clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		
 		if ( disableSystem || ignoreMissionNotifications )
 			return completionFlag;
@@ -393,7 +393,7 @@ public class clMissionSystem : MonoBehaviour
 				continue;
 			
 			int missionID = missionSlots[ currMissionSlot ].missionID;
-			returnCode = -1;
+			returnCode = clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 			
 			if ( clMissionDefs.missionDefinitions[ missionID ].evaluateConditionsCallBack != null )
 			{
@@ -404,10 +404,10 @@ public class clMissionSystem : MonoBehaviour
 			// embed return code on result value
 			switch ( returnCode )
 			{
-				case 0:
+				case clMissionDefs.MISSION_RESULT_NOT_COMPLETED:
 					// incomplete - keep the completed status if a completed mission was already notified
-					if ( completionFlag != 1 )
-						completionFlag	= 0;
+					if ( completionFlag != clMissionDefs.MISSION_RESULT_COMPLETED )
+						completionFlag	= clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 					
 					if (clMissionDefs.missionDefinitions[ missionID ].requireImediateEvaluation)
 					{
@@ -416,7 +416,7 @@ public class clMissionSystem : MonoBehaviour
 					}
 				break;
 				
-				case 1:
+				case clMissionDefs.MISSION_RESULT_COMPLETED:
 					// flag as done
 					missionSlots[ currMissionSlot ].missionDone					 = 1;
 					missionSlots[ currMissionSlot ].displayInGameAchievement	 = 1;
@@ -443,7 +443,7 @@ public class clMissionSystem : MonoBehaviour
 					missionCompletedProcessFlag					= true;
 				break;
 				
-				case -1:
+				case clMissionDefs.MISSION_RESULT_NOT_RELEVANT:
 					// ignored - do nothing
 				break;
 			}
@@ -456,9 +456,9 @@ public class clMissionSystem : MonoBehaviour
 	public static void ResetProfileData()
 	{
 		pProfilesMissionData.pVersion	= 1;
-		pProfilesMissionData.pStatus	= new clMissionDefs.stMissionStatus[ 200 ];
+		pProfilesMissionData.pStatus	= new clMissionDefs.stMissionStatus[ clMissionDefs.cMISSION_ABSOLUTE_MAX_COUNT ];
 		
-		for ( int i = 0; i < 200; i++ )
+		for ( int i = 0; i < clMissionDefs.cMISSION_ABSOLUTE_MAX_COUNT; i++ )
 		{
 			pProfilesMissionData.pStatus[ i ].pExecutedAmount	= 0;
 			pProfilesMissionData.pStatus[ i ].pCompleted		= 0;
@@ -532,7 +532,7 @@ public class clMissionSystem : MonoBehaviour
 				{				
 					pProfilesMissionData.pVersion	= reader.ReadInt32();
 					
-					for ( i = 0; i < 200; i++ )
+					for ( i = 0; i < clMissionDefs.cMISSION_ABSOLUTE_MAX_COUNT; i++ )
 					{
 						pProfilesMissionData.pStatus[ i ].pExecutedAmount	= reader.ReadInt32();
 						pProfilesMissionData.pStatus[ i ].pCompleted		= reader.ReadInt32();
@@ -561,7 +561,7 @@ public class clMissionSystem : MonoBehaviour
 				{
 					writer.Write( pProfilesMissionData.pVersion );
 					
-					for ( i = 0; i < 200; i++ )
+					for ( i = 0; i < clMissionDefs.cMISSION_ABSOLUTE_MAX_COUNT; i++ )
 					{
 						writer.Write( pProfilesMissionData.pStatus[ i ].pExecutedAmount );
 						writer.Write( pProfilesMissionData.pStatus[ i ].pCompleted );

@@ -126,26 +126,25 @@ public class clPopupMissionReward : clPopup
 				if( missionDescription.Length > 17 ) { message.text = clAuxFunctions.mBoxStringAtCharCountNoReturnAtTheEnd( 15, missionDescription ) ; }
 				else { message.text = missionDescription ; }
 
-				if( clMissionDefs.missionDefinitions[missionId].rewardType == 0 )   // cash
+				if( clMissionDefs.missionDefinitions[missionId].rewardType == clMissionDefs.MISSION_REWARD_TYPE_COINS )   // cash
 				{ 
 					 rewardAmountText.text = "+" + clMissionDefs.missionDefinitions[missionId].rewardAmount ; 
 				}
 				else { Debug.Log( "Reward type not implemented yet!" ) ; }
 				
-				int 	curSlotId		= slotCounter ;
 				elapsedTime = 0.0f ;
 				
 				this.buttonA.gameObject.SetActive( false ) ;
 				
 				coverAnimator.Play( "UnlockCover", -1, 0.0f ) ;
-				clGameRefs.pSoundManager.mPlaySound( 16 );
+				clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_UNLOCK );
 				
 				// check if is last mission to achieve
 				bool hasNextMissionToAchieve	= false ;
-				for( int slotCounter2 = (slotCounter + 1) ; slotCounter2 < clMissionDefs.MISSION_COUNT ; slotCounter2++ )
+				for( int nextSlotCounter = (slotCounter + 1) ; nextSlotCounter < clMissionDefs.MISSION_COUNT ; nextSlotCounter++ )
 				{	
-					if( clMissionSystem.missionSlots[slotCounter2].displayEndGameAchievement == 1 )	// found one	
-					{	if( showDebug ) { Debug.Log( "Found a mission to go next with ID: " + clMissionSystem.missionSlots[slotCounter2].missionID ) ; } 
+					if( clMissionSystem.missionSlots[nextSlotCounter].displayEndGameAchievement == 1 )	// found one	
+					{	if( showDebug ) { Debug.Log( "Found a mission to go next with ID: " + clMissionSystem.missionSlots[nextSlotCounter].missionID ) ; } 
 						hasNextMissionToAchieve = true ; break ;	}
 				}
 				
@@ -157,7 +156,7 @@ public class clPopupMissionReward : clPopup
 				
 				if( showDebug ) { Debug.Log( "Done seeking for now..." ) ; } 
 				
-				DeliverMissionReward( curSlotId ) ;			// delivers reward
+				DeliverMissionReward( slotCounter ) ;			// delivers reward
 				clSubMissions.jumpToLastUnlockedMission = missionId ;
 				return ;
 			}
@@ -180,7 +179,7 @@ public class clPopupMissionReward : clPopup
 		
 		int missionId = clMissionSystem.missionSlots[currentMissionSlotID].missionID ;
 		
-		if( clMissionDefs.missionDefinitions[missionId].rewardType == 0 )   // cash
+		if( clMissionDefs.missionDefinitions[missionId].rewardType == clMissionDefs.MISSION_REWARD_TYPE_COINS )   // cash
 		{   
 			int reward = clMissionDefs.missionDefinitions[missionId].rewardAmount ;
 			

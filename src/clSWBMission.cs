@@ -43,26 +43,26 @@ public class clSWBMission : clSwipeControlBlock
 		txtMissionDesc.color = clThemeManager.themeSunTextColor ;
 		
 		
-		float theValue = 0.0f ;
+		float progress = 0.0f ;
 		
 		spritePercentageGauge.color = spritePercentageBase.color = colorLess0p ;
 		
 		if( clMissionSystem.pProfilesMissionData.pStatus[ missionID ].pCompleted == 1 )
 		{
-			theValue = 1.0f ;
+			progress = 1.0f ;
 			spritePercentageGauge.color = spritePercentageBase.color = color100p ;
 		}
 		else if( clMissionDefs.missionDefinitions[ missionID ].overTime == true )
 		{
 			float	target =  clMissionDefs.missionDefinitions[ missionID ].targetAmount == 0 ? 1 : clMissionDefs.missionDefinitions[ missionID ].targetAmount ;
 			
-			theValue = clMissionSystem.pProfilesMissionData.pStatus[ missionID ].pExecutedAmount / target ;
+			progress = clMissionSystem.pProfilesMissionData.pStatus[ missionID ].pExecutedAmount / target ;
 			
 			if( clMissionSystem.pProfilesMissionData.pStatus[ missionID ].pExecutedAmount == 0 )
 			{
 				spritePercentageGauge.color = spritePercentageBase.color = colorLess0p ;
 			}
-			else if( theValue < 0.5f )
+			else if( progress < 0.5f )
 			{
 				spritePercentageGauge.color = spritePercentageBase.color = colorLess50p ;
 			}
@@ -72,7 +72,7 @@ public class clSWBMission : clSwipeControlBlock
 			}
 		}
 		
-		gaugePercent.SetValue( theValue ) ;
-		txtPercentage.text = (int)(theValue * 100.0f) + "%" ;
+		gaugePercent.SetValue( progress ) ;
+		txtPercentage.text = (int)(progress * 100.0f) + "%" ;
 	}
 }
