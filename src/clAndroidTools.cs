@@ -28,9 +28,7 @@ public class clAndroidTools : MonoBehaviour
 		public static string mGetAndroidLocaleLanguageCode() {
 			if (Application.platform == RuntimePlatform.Android) {
 				AndroidJavaClass Tools = new AndroidJavaClass("com.cyvivel.unityandroidtools.AndroidTools");				
-				string retval = string.Empty;
-				retval = Tools.CallStatic<string>("mGetLocaleLanguageCode");
-				return retval;
+				return Tools.CallStatic<string>("mGetLocaleLanguageCode");
 			}
 
 			return "Not on Android Platform when requesting locale";
@@ -39,9 +37,7 @@ public class clAndroidTools : MonoBehaviour
 		public static string mGetAndroidLocaleCountryCode() {
 			if (Application.platform == RuntimePlatform.Android) {
 				AndroidJavaClass Tools = new AndroidJavaClass("com.cyvivel.unityandroidtools.AndroidTools");				
-				string retval = string.Empty;
-				retval = Tools.CallStatic<string>("mGetLocaleCountryCode");
-				return retval;
+				return Tools.CallStatic<string>("mGetLocaleCountryCode");
 			}
 
 			return "Not on Android Platform when requesting locale";

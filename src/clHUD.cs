@@ -110,7 +110,7 @@ public class clHUD : MonoBehaviour
         {
             //--
             case clButton.enControlState.Down:
-               clGameRefs.pSoundManager.mPlaySound(0);
+               clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
             break;
             //--
 

@@ -140,7 +140,7 @@ public class clMenuColorFader : MonoBehaviour {
                 //do nothing                
                 break;
             case STATE.STATE_FADE_IN:         
-                int result = interpolator.process();
+                int fadeInResult = interpolator.process();
                 if(!lerpRgb) {
                     if(targetIsSprite) {
                         fadeSprite.color = new Color(fadedInColor.r, fadedInColor.g, fadedInColor.b, Mathf.Lerp(fadedOutColor.a, fadedInColor.a, interpolator.currentIntepolationValue));
@@ -157,7 +157,7 @@ public class clMenuColorFader : MonoBehaviour {
                     }
                 }
                 
-                if(result == 1) {
+                if(fadeInResult == 1) {
                     //we are done with the fade in. now we have 3 options
                     switch(style) {
                         case STYLE.STYLE_DEFAULT:
@@ -180,7 +180,7 @@ public class clMenuColorFader : MonoBehaviour {
                 }
                 break;
             case STATE.STATE_FADE_OUT:
-                int result2 = interpolator.process();
+                int fadeOutResult = interpolator.process();
                 if(!lerpRgb) {
                     if(targetIsSprite) {
                         fadeSprite.color = new Color(fadedInColor.r, fadedInColor.g, fadedInColor.b, Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentIntepolationValue));
@@ -197,7 +197,7 @@ public class clMenuColorFader : MonoBehaviour {
                                                   ,  Mathf.Lerp(fadedInColor.b, fadedOutColor.b, interpolator.currentIntepolationValue), Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentIntepolationValue));
                     }
                 }
-                if(result2 == 1) {
+                if(fadeOutResult == 1) {
                     //we are done with the fade out. now we have 3 options
                     switch(style) {
                         case STYLE.STYLE_DEFAULT:

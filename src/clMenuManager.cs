@@ -59,7 +59,7 @@ public class clMenuManager : MonoBehaviour
 	{
 		mLeaveActiveSubMenu();
 
-		GameObject lObj = Instantiate(subMenuPrefabs[aIndex]) as GameObject;
+		GameObject lObj = Instantiate(subMenuPrefabs[aIndex]);
 		lObj.transform.parent = transform;
 
 		pActiveSubMenu = lObj.GetComponent<clSubMenu>();

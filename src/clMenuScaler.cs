@@ -111,18 +111,18 @@ public class clMenuScaler : MonoBehaviour
 				break;
 
 			case STATE.STATE_SCALE_IN:
-				int lResult = pInterpolator.process();
+				int lScaleInResult = pInterpolator.process();
 				transform.localScale = scaledOutScale + (scaledInScale - scaledOutScale) * pInterpolator.currentIntepolationValue;
-				if (lResult == 1)
+				if (lScaleInResult == 1)
 				{
 					mNextAfter(true);
 				}
 				break;
 
 			case STATE.STATE_SCALE_OUT:
-				int lResult2 = pInterpolator.process();
+				int lScaleOutResult = pInterpolator.process();
 				transform.localScale = scaledInScale + (scaledOutScale - scaledInScale) * pInterpolator.currentIntepolationValue;
-				if (lResult2 == 1)
+				if (lScaleOutResult == 1)
 				{
 					mNextAfter(false);
 				}

@@ -96,8 +96,8 @@ public class clMenuTouchComponent : MonoBehaviour
 				myTouch.phase == TouchPhase.Stationary ||
 				myTouch.phase == TouchPhase.Ended)
 			{
-				Vector3 wp = pCamera.ScreenToWorldPoint(myTouch.position);
-				Vector2 _touchPoint = new Vector2(wp.x, wp.y);
+				Vector3 worldPoint = pCamera.ScreenToWorldPoint(myTouch.position);
+				Vector2 _touchPoint = new Vector2(worldPoint.x, worldPoint.y);
 				
 				if (this.GetComponent<Collider2D>() == Physics2D.OverlapPoint(_touchPoint))
 				{
@@ -117,8 +117,8 @@ public class clMenuTouchComponent : MonoBehaviour
 			if(Input.GetButton("Fire1"))
 			{
 				//process touch events
-				Vector3 wp = pCamera.ScreenToWorldPoint(Input.mousePosition);
-				Vector2 _touchPoint = new Vector2(wp.x, wp.y);
+				Vector3 worldPoint = pCamera.ScreenToWorldPoint(Input.mousePosition);
+				Vector2 _touchPoint = new Vector2(worldPoint.x, worldPoint.y);
 				lastTouchPosition = _touchPoint;
 				
 				if (this.GetComponent<Collider2D>() == Physics2D.OverlapPoint(_touchPoint))

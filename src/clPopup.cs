@@ -49,9 +49,9 @@ public class clPopup : MonoBehaviour
 	
 	public void AttachShadow()
 	{
-		GameObject go = (GameObject)GameObject.Instantiate(managerRef.pShadowPrefab.gameObject);
-		go.transform.position = go.transform.position + new Vector3(0, 0, zOrder + 1);
-		shadowInstance = go.GetComponent<clFadeShadow>();
+		GameObject shadowObject = GameObject.Instantiate(managerRef.pShadowPrefab.gameObject);
+		shadowObject.transform.position = shadowObject.transform.position + new Vector3(0, 0, zOrder + 1);
+		shadowInstance = shadowObject.GetComponent<clFadeShadow>();
 	}
 	
 	public virtual void SetCaption(string captionString)

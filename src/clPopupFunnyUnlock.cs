@@ -26,7 +26,7 @@ public class clPopupFunnyUnlock : clPopup
 		
 		mCreateBallShowcase();
 
-		clGameRefs.pSoundManager.mPlaySound(16);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_UNLOCK);
 		mChangeColor (BallToBeUnlockedIndex);
 		
 		buttonA.gameObject.SetActive(false);

@@ -40,7 +40,7 @@ public class clPopupManager : MonoBehaviour
 	//--
 	private clPopup mCreatePopup(int aType)
 	{
-		GameObject lObj = Instantiate(popupPrefabs[aType]) as GameObject;
+		GameObject lObj = Instantiate(popupPrefabs[aType]);
 		lObj.transform.parent = transform;
 
 		clPopup lPopup = lObj.GetComponent<clPopup>();

@@ -36,9 +36,9 @@ public class clSWBStoreProduct : clSwipeControlBlock
 	private Material[]						originalMaterials ;						// allows to preserve the original player texture
 	
 	
-	public void SetParameters( int aSwipeblockIndex, int aProductID_0, bool aIsLastProduct )
+	public void SetParameters( int aSwipeblockIndex, int aProductID, bool aIsLastProduct )
 	{
-		SetBlockParameters( aSwipeblockIndex, aProductID_0 ) ;
+		SetBlockParameters( aSwipeblockIndex, aProductID ) ;
 		this.isLastProduct = aIsLastProduct ;
 	}
 	

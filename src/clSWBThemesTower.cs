@@ -32,9 +32,9 @@ public class clSWBThemesTower : clSwipeControlBlock
 	public clBlockItem				blockItem ;
 	public GameObject				blockRoot ;
 	
-	public void SetParameters( int aSwipeblockIndex, int aProductID_0, bool aIsLastProduct )
+	public void SetParameters( int aSwipeblockIndex, int aProductID, bool aIsLastProduct )
 	{
-		SetBlockParameters( aSwipeblockIndex, aProductID_0 ) ;
+		SetBlockParameters( aSwipeblockIndex, aProductID ) ;
 		this.isLastProduct = aIsLastProduct ;
 	}
 	
@@ -46,7 +46,7 @@ public class clSWBThemesTower : clSwipeControlBlock
 		blockItem.purchased = true ;
 		blockItem.selected = false ;
 		
-		LoadBallTextureIntoProduct( false ) ;
+		LoadThemeMaterialsIntoProduct( false ) ;
 	}
 	
 	public void OnEnable() 
@@ -62,21 +62,21 @@ public class clSWBThemesTower : clSwipeControlBlock
 		OnEnable();
 	}
 		
-	private void LoadBallTextureIntoProduct( bool disabled )
+	private void LoadThemeMaterialsIntoProduct( bool disabled )
 	{
 		
-		clSubThemeSelect		tts			= clSubThemeSelect.GetInstance() ;
+		clSubThemeSelect		themeSelect	= clSubThemeSelect.GetInstance() ;
 		
 		
 		if( disabled == false )
 		{	
 			MeshRenderer		theMesh 	= blockItem.towerObject.GetComponent<MeshRenderer>() ;
-			theMesh.material 				= tts.towerMaterials[ blockItem.productID ] ;
+			theMesh.material 				= themeSelect.towerMaterials[ blockItem.productID ] ;
 			
 			foreach( Transform t in blockItem.stairsRoot.transform )
 			{
 				MeshRenderer	stepMesh 	= t.gameObject.GetComponent<MeshRenderer>() ;
-				stepMesh.material			= tts.stepsMaterials[ blockItem.productID ] ;
+				stepMesh.material			= themeSelect.stepsMaterials[ blockItem.productID ] ;
 			}
 		}
 		else

@@ -120,15 +120,15 @@ public class clSubGameOver : clSubMenu
 		ApplyTheme();
 
 		//Sendo texto
-		txtLocBtnRewardStars.text = 		clLocStrings.cLST_SUB_GAME_OVER_FREE[(int)clGameData.pLocalization.pLanguageIdx];
-		txtLocBtnTapToRestart.text = 		clLocStrings.cLST_SUB_GAME_OVER_TAP_TO_RESTART[(int)clGameData.pLocalization.pLanguageIdx];
-		string _lcs5 =						clLocStrings.cLST_SUB_GAME_OVER_DESC_BEST[(int)clGameData.pLocalization.pLanguageIdx];
+		txtLocBtnRewardStars.text = 		clLocStrings.cLST_SUB_GAME_OVER_FREE[clGameData.pLocalization.pLanguageIdx];
+		txtLocBtnTapToRestart.text = 		clLocStrings.cLST_SUB_GAME_OVER_TAP_TO_RESTART[clGameData.pLocalization.pLanguageIdx];
+		string _lbestLabel =				clLocStrings.cLST_SUB_GAME_OVER_DESC_BEST[clGameData.pLocalization.pLanguageIdx];
 
 		
-		txtLocShare.text = 					clLocStrings.cLST_SUB_GAME_OVER_DESC_SHARE[(int)clGameData.pLocalization.pLanguageIdx];
-		txtLocShare.transform.localScale = 	clLocStrings.cLST_SUB_GAME_OVER_DESC_SHARE_SCALE[(int)clGameData.pLocalization.pLanguageIdx];
-		txtLocShareNewBest.text = 			clLocStrings.cLST_SUB_GAME_OVER_DESC_NEW_BEST[(int)clGameData.pLocalization.pLanguageIdx];
-		txtLocShareNewBest.transform.localScale = 	clLocStrings.cLST_SUB_GAME_OVER_DESC_NEW_BEST_SCALE[(int)clGameData.pLocalization.pLanguageIdx];
+		txtLocShare.text = 					clLocStrings.cLST_SUB_GAME_OVER_DESC_SHARE[clGameData.pLocalization.pLanguageIdx];
+		txtLocShare.transform.localScale = 	clLocStrings.cLST_SUB_GAME_OVER_DESC_SHARE_SCALE[clGameData.pLocalization.pLanguageIdx];
+		txtLocShareNewBest.text = 			clLocStrings.cLST_SUB_GAME_OVER_DESC_NEW_BEST[clGameData.pLocalization.pLanguageIdx];
+		txtLocShareNewBest.transform.localScale = 	clLocStrings.cLST_SUB_GAME_OVER_DESC_NEW_BEST_SCALE[clGameData.pLocalization.pLanguageIdx];
 		
 		//Ativando componente de moedas
 		pFreeCoinsPivot.SetActive(false);
@@ -162,8 +162,8 @@ public class clSubGameOver : clSubMenu
 
 		pDataValues[DV_CURRENCY].text = clAuxFunctions.mFormatValue(clGameRefs.pProfileManager.mGetShopTokens());
 
-		pDataValues[DV_BEST].text = _lcs5 + " " +  clAuxFunctions.mFormatValue(pScore.pBest);		//Best
-		pDataValues[DV_BEST].transform.localScale = clLocStrings.cLST_SUB_GAME_OVER_DESC_BEST_SCALE[(int)clGameData.pLocalization.pLanguageIdx];
+		pDataValues[DV_BEST].text = _lbestLabel + " " +  clAuxFunctions.mFormatValue(pScore.pBest);		//Best
+		pDataValues[DV_BEST].transform.localScale = clLocStrings.cLST_SUB_GAME_OVER_DESC_BEST_SCALE[clGameData.pLocalization.pLanguageIdx];
 		pDataValues[DV_LEVEL_SCORE].text = clAuxFunctions.mFormatValue(pScore.pCurrent);//Current
 		
 		//Start sharing process
@@ -186,7 +186,7 @@ public class clSubGameOver : clSubMenu
 	{
 		switch(currentState)
 		{
-			case 0:		//STATE WAIT STOP MOVING
+			case STATE_WAIT_STOP_MOVING:		//STATE WAIT STOP MOVING
 			{
 				if(pMainPivot.IsIdle())
 				{
@@ -195,7 +195,7 @@ public class clSubGameOver : clSubMenu
 			}
 			break;
 			
-			case 40:
+			case STATE_IDLE:
 			{
 				//ANDROID FIX - Sometimes the facebook crash
 				if(willDoAndroidReward && Time.time > willDoAndroidRewardTimer)
@@ -283,7 +283,7 @@ public class clSubGameOver : clSubMenu
 		clProfileManagerDefs.stShop _lshopdata = clGameRefs.pProfileManager.mGetShopData();
 		
 		//Rouba o dinheiro dele
-		_lshopdata.pTokens-= 100;
+		_lshopdata.pTokens-= clSubShop.cRANDOM_BALL_COST;
 		
 		//Pega o random
 		int _lrndBall = clGameRefs.pProfileManager.mGetRandomProductForPurchase();
@@ -302,7 +302,7 @@ public class clSubGameOver : clSubMenu
 		
 		//Update currency && data
 		UpdatePlayerCurrency();
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.FUN_UNLOCK,clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[(int)clGameData.pLocalization.pLanguageIdx],string.Empty,clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],"NTF_RESTOREDATAPIVOTS");
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.FUN_UNLOCK,clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx],string.Empty,clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],"NTF_RESTOREDATAPIVOTS");
 		
 		currencyPivot.gameObject.SetActive(false);
 		dataPivotTransform.gameObject.SetActive(false);
@@ -322,7 +322,7 @@ public class clSubGameOver : clSubMenu
 	{
 		int _freeStarsAmount = cFREE_GIFT_STAR_AMOUNT[currentFreeGiftTurn];
 		clPopupEarnedStars.rewardAmount = _freeStarsAmount;
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.EARNING_STARS, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[(int)clGameData.pLocalization.pLanguageIdx],clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],string.Empty);
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.EARNING_STARS, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx],clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],string.Empty);
 		
 		//Add tokens
 		clGameRefs.pProfileManager.mAddShopTokens(_freeStarsAmount);
@@ -371,7 +371,7 @@ public class clSubGameOver : clSubMenu
 				Debug.Log("Evaluating free coins...");
 			}
 			
-			bool playerHasCurrency = clGameRefs.pProfileManager.mGetShopTokens() >= 100;
+			bool playerHasCurrency = clGameRefs.pProfileManager.mGetShopTokens() >= clSubShop.cRANDOM_BALL_COST;
 			bool productToBeUnlocked = clGameRefs.pProfileManager.mGetProductsAvailableForPurchase();
 			
 			//PRIORITY #1: Unlock Ball
@@ -528,7 +528,7 @@ public class clSubGameOver : clSubMenu
 		if(!clAndroidTools.mIsConnected())
 		{
 			//Mostra popup de no device/ no internet
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,clLocStrings.cLST_POPUP_TITLE_ERROR[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],string.Empty);
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],string.Empty);
 			return;
 		}
 		
@@ -539,7 +539,7 @@ public class clSubGameOver : clSubMenu
 		clGameRefs.pAdManager.mRequestVideo();
 	
 		popupIncentivised_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons((int)clPopupManagerDefs.enPopupType.INCENTIVISED,
-			clLocStrings.cLST_POPUP_MSG_FREE_ORBS[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT[(int)clGameData.pLocalization.pLanguageIdx], string.Empty, false, 0f);
+			clLocStrings.cLST_POPUP_MSG_FREE_ORBS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT[clGameData.pLocalization.pLanguageIdx], string.Empty, false, 0f);
 	}
 	
 	public void KillIncentivisedPopup()
@@ -551,7 +551,7 @@ public class clSubGameOver : clSubMenu
 	{
 		clPopupEarnedStars.rewardAmount = cVIDEO_REWARD_STAR_AMOUNT;
 		
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.EARNING_STARS,clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[(int)clGameData.pLocalization.pLanguageIdx],clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],string.Empty);
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.EARNING_STARS,clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx],clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],string.Empty);
 
 		//Add tokens
 		clGameRefs.pProfileManager.mAddShopTokens(cVIDEO_REWARD_STAR_AMOUNT);
@@ -572,13 +572,13 @@ public class clSubGameOver : clSubMenu
 	{
 		if(!isExpectingShareReward)
 		{
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,string.Empty,clLocStrings.cLST_POPUP_MSG_SCORE_SHARED[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],string.Empty);	
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,string.Empty,clLocStrings.cLST_POPUP_MSG_SCORE_SHARED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],string.Empty);	
 			return;
 		}
 		
 		clPopupEarnedStars.rewardAmount = cSHARE_BEST_SCORE_STAR_AMOUNT;
 		
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.EARNING_STARS,clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[(int)clGameData.pLocalization.pLanguageIdx],clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],string.Empty);
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.EARNING_STARS,clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx],clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],string.Empty);
 		
 		//Add tokens
 		clGameRefs.pProfileManager.mAddShopTokens(cSHARE_BEST_SCORE_STAR_AMOUNT);
@@ -593,14 +593,14 @@ public class clSubGameOver : clSubMenu
 
 	public void NTF_HIGH_SCORE_SHARE_FAILED()
 	{
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,string.Empty,clLocStrings.cLST_POPUP_MSG_FAILED_TO_SHARE[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],string.Empty);	
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,string.Empty,clLocStrings.cLST_POPUP_MSG_FAILED_TO_SHARE[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],string.Empty);	
 	}
 	
 	public void DeliverAndroidShareReward()
 	{
 		clPopupEarnedStars.rewardAmount = cSHARE_BEST_SCORE_STAR_AMOUNT;
 		
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.EARNING_STARS,clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[(int)clGameData.pLocalization.pLanguageIdx],clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],string.Empty);
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.EARNING_STARS,clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx],clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],string.Empty);
 		
 		//Add tokens
 		clGameRefs.pProfileManager.mAddShopTokens(cSHARE_BEST_SCORE_STAR_AMOUNT);
@@ -620,7 +620,7 @@ public class clSubGameOver : clSubMenu
 	public void NTF_INCENTIVISED_VIDEO_FAILED()
 	{
 		KillIncentivisedPopup();
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,clLocStrings.cLST_POPUP_TITLE_OOPS[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],string.Empty);
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,clLocStrings.cLST_POPUP_TITLE_OOPS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],string.Empty);
 	}
 
 
@@ -687,10 +687,10 @@ public class clSubGameOver : clSubMenu
 		//Compoe texto
 		int _lscore = clGameRefs.pProfileManager.mGetScoreBest();
 
-		string _lscoreText =	clLocStrings.cLST_SHARE_OMG_I_JUST_SCORED[(int)clGameData.pLocalization.pLanguageIdx] + " " 
+		string _lscoreText =	clLocStrings.cLST_SHARE_OMG_I_JUST_SCORED[clGameData.pLocalization.pLanguageIdx] + " " 
 								+ _lscore + " " 
-								+ clLocStrings.cLST_SHARE_ON_SPIRAL_TOWER[(int)clGameData.pLocalization.pLanguageIdx] + " " 
-								+ clLocStrings.cLST_SHARE_CAN_YOU_BEAT_MY_SCORE[(int)clGameData.pLocalization.pLanguageIdx] + " "; 
+								+ clLocStrings.cLST_SHARE_ON_SPIRAL_TOWER[clGameData.pLocalization.pLanguageIdx] + " " 
+								+ clLocStrings.cLST_SHARE_CAN_YOU_BEAT_MY_SCORE[clGameData.pLocalization.pLanguageIdx] + " "; 
 		
 		clAndroidTools.ShareScreenshot(gameIconShare, _lscoreText + "market://details?id=com.telbetor.spiraltower", "Spiral Tower");
 		//SEND MISSION EVENT
@@ -721,7 +721,7 @@ public class clSubGameOver : clSubMenu
 		if(!clAndroidTools.mIsConnected())
 		{
 			//Mostra popup de no device/ no internet
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,clLocStrings.cLST_POPUP_TITLE_ERROR[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[(int)clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[(int)clGameData.pLocalization.pLanguageIdx],string.Empty);
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO,clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],string.Empty);
 			return;
 		}
 		

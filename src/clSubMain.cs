@@ -51,7 +51,7 @@ public class clSubMain : clSubMenu{
         if (clMissionSystem.GetInstance().MissionsAcomplished() == true)
         {
             missionsScaler.ScaleIn(false);
-            clGameRefs.pSoundManager.mPlaySound(25);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_COLLECT_MENU_REWARD);
             mFireParticle("MenuRewardCollect", Vector3.zero, missionsScaler.gameObject.transform);
             missionCounterPivot.SetActive(true);
 
@@ -70,7 +70,7 @@ public class clSubMain : clSubMenu{
         }
 
         // figure out if the shop should scle in
-        bool shophasTokens = (clGameRefs.pProfileManager.mGetShopTokens() >= 100);
+        bool shophasTokens = (clGameRefs.pProfileManager.mGetShopTokens() >= clSubShop.cRANDOM_BALL_COST);
         bool anythingAvailableForPurchase = clGameRefs.pProfileManager.mGetProductsAvailableForPurchase();
         if(shophasTokens && anythingAvailableForPurchase)
         {
@@ -180,7 +180,7 @@ public class clSubMain : clSubMenu{
         // play a test sound
         if(clGameRefs.pSoundManager.mGetSoundCapabilities())
         {
-            clGameRefs.pSoundManager.mPlaySound(0);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
         }
         else
         {
@@ -190,7 +190,7 @@ public class clSubMain : clSubMenu{
         // play a music track
         if (clGameRefs.pSoundManager.mGetMusicCapabilities())
         {
-            clGameRefs.pSoundManager.mPlayMusic(0, true, 0.0f);
+            clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_DEFAULT, true, 0.0f);
         }
         else
         {
@@ -225,7 +225,7 @@ public class clSubMain : clSubMenu{
     {
         if (clMissionSystem.GetInstance().MissionsAcomplished() == true)
         {
-            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(9,string.Empty,string.Empty,string.Empty,"NTF_BTN_MISSIONS");
+            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.MISSION_REWARD,string.Empty,string.Empty,string.Empty,"NTF_BTN_MISSIONS");
         }
         else
         {

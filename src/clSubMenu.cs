@@ -12,7 +12,7 @@ public class clSubMenu : MonoBehaviour {
     // attach a shadow to the camera
     public void AttachShadow()
     {
-        GameObject shadowInstance = Instantiate(clMenuManager.GetInstance().SubMenuShadowPrefab.gameObject) as GameObject;
+        GameObject shadowInstance = Instantiate(clMenuManager.GetInstance().SubMenuShadowPrefab.gameObject);
         shadowInstance.transform.position += new Vector3(0f, 0f, 10f);
         pShadowInstance = shadowInstance.GetComponent<clFadeShadow>();
     }

@@ -36,7 +36,7 @@ public class clSubMissions : clSubMenu {
             themedTexts[i].color = clThemeManager.themeSunTextColor;
         }
 
-        Color32 bottomCoverColor = new Color32((byte)(clThemeManager.themeTowerColor.r), (byte)(clThemeManager.themeTowerColor.g), (byte)(clThemeManager.themeTowerColor.b), (byte)255);
+        Color32 bottomCoverColor = new Color32(clThemeManager.themeTowerColor.r, clThemeManager.themeTowerColor.g, clThemeManager.themeTowerColor.b, (byte)255);
         bottomCover.color = bottomCoverColor;
     }
 
@@ -134,7 +134,7 @@ public class clSubMissions : clSubMenu {
             return null;
         }
 
-        GameObject blockInstance = Instantiate(blockPrefab) as GameObject;
+        GameObject blockInstance = Instantiate(blockPrefab);
 
         clSwipeControlBlock blockScript = blockInstance.GetComponent<clSwipeControlBlock>();
 

@@ -217,9 +217,9 @@ public class clSubShop : clSubMenu
 	private void AddProducts()
 	{
 		//there are 45 skins, from index 0 thru 44
-		for (int aidx = 0; aidx < 45; aidx++)
+		for (int productID = 0; productID < 45; productID++)
         {
-			AddProduct(0, aidx, false);
+			AddProduct(0, productID, false);
 		}
 		
 		//Very last product is the one with the question mark
@@ -338,7 +338,7 @@ public class clSubShop : clSubMenu
 		//notify to pop up random ball has been unlocked!
 		if(!forceSpecificBallID)
 		{
-            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(6, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], string.Empty, clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
+            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.FUN_UNLOCK, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], string.Empty, clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
 		}
 
 		clMissionSystem.NotifyMissionEvent(MissionDefs.eMissionItemType.eMIT_SHOP_BUY_ITEM, 1);
@@ -367,7 +367,7 @@ public class clSubShop : clSubMenu
 				//check for connection
 				if(!clAndroidTools.mIsConnected())
 				{
-                    clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
+                    clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
 					
 				}
 				else
@@ -388,7 +388,7 @@ public class clSubShop : clSubMenu
 			if (lInstantiatedParticle != null)
 			{
 				lInstantiatedParticle.name = aParticle;
-				lInstantiatedParticle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(101);
+				lInstantiatedParticle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameDefs.cGAME_ELEMENT_PARTICLE);
 				lInstantiatedParticle.transform.position = aPosition;
 			}
 		}
@@ -423,7 +423,7 @@ public class clSubShop : clSubMenu
 	}
 
 
-	public clSwipeControlBlock AddProduct(int productCategory, int productID_0, bool isLastProduct)
+	public clSwipeControlBlock AddProduct(int productCategory, int productID, bool isLastProduct)
 	{
 		if (productPrefab == null)
 		{
@@ -431,7 +431,7 @@ public class clSubShop : clSubMenu
 			return null;
 		}
 		
-		GameObject newProductModel = GameObject.Instantiate(productPrefab) as GameObject;
+		GameObject newProductModel = GameObject.Instantiate(productPrefab);
 		clSwipeControlBlock newProductBlock = newProductModel.GetComponent<clSwipeControlBlock>();
 		
 		if (newProductBlock == null)
@@ -450,7 +450,7 @@ public class clSubShop : clSubMenu
 			return null;
 		}
 
-		storeProductBlock.SetParameters(newProductBlock.index, productID_0, isLastProduct);
+		storeProductBlock.SetParameters(newProductBlock.index, productID, isLastProduct);
 
 		return newProductBlock;
 	}
@@ -540,7 +540,7 @@ public class clSubShop : clSubMenu
 			facebookUnlockElapsedTime = 0.0f;
 			
 			//show wait poup
-			popupPleaseWaitID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(3, string.Empty, clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT[clGameData.pLocalization.pLanguageIdx], string.Empty, false);
+			popupPleaseWaitID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons((int)clPopupManagerDefs.enPopupType.NO_BUTTONS, string.Empty, clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT[clGameData.pLocalization.pLanguageIdx], string.Empty, false);
 			
 			executeFacebookUnlockRequest++;
 			
@@ -607,7 +607,7 @@ public class clSubShop : clSubMenu
 					//play swipe sound! >>this validates against the menu not being active (we dont need this sound playing the first sound it gets into the store). We dont check for pivot being idle, because we want to hear the sing <<We can check for pivot being idle
 					if (pMainPivot.IsIdle())
 					{
-						clGameRefs.pSoundManager.mPlaySound(23);
+						clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SWIPE_SELECT);
 					}
 				}
 				
@@ -623,7 +623,7 @@ public class clSubShop : clSubMenu
 				{
 					soundSwipeIndex = swipeControlSelectedIndex;
 					
-					clGameRefs.pSoundManager.mPlaySound(22);
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SWIPE_INDEX);
 				}
 			}
 		}
@@ -659,7 +659,7 @@ public class clSubShop : clSubMenu
 
             case 2:
                 {
-                    clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
+                    clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
                 }
                 break;
 
@@ -670,7 +670,7 @@ public class clSubShop : clSubMenu
     {
         if (!clAndroidTools.mIsConnected())
         {
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
         }
         else
         {
@@ -693,7 +693,7 @@ public class clSubShop : clSubMenu
     {
         if (!clAndroidTools.mIsConnected())
         {
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
         }
         else
         {
@@ -708,13 +708,13 @@ public class clSubShop : clSubMenu
         {
             case 1:
                 {
-					clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ALERT[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTIONS_HAVE_BEEN_RESTORED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
+					clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO, clLocStrings.cLST_POPUP_TITLE_ALERT[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTIONS_HAVE_BEEN_RESTORED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
                 }
                 break;
 
             case 2:
                 {
-					clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
+					clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopupManagerDefs.enPopupType.INFO, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty);
                 }
                 break;
 

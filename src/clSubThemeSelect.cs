@@ -315,7 +315,7 @@ public class clSubThemeSelect : clSubMenu
 	/// product ID and last flag. It returns null, with a log line, when the prefab is unset, lacks
 	/// a swipe block script, or the script is not a clSWBThemesTower.
 	/// </summary>
-	public clSwipeControlBlock AddProduct (int productCategory, int productID_0, bool isLastProduct)
+	public clSwipeControlBlock AddProduct (int productCategory, int productID, bool isLastProduct)
 	{
 		if (productPrefab==null)
 		{
@@ -323,7 +323,7 @@ public class clSubThemeSelect : clSubMenu
 			return null;
 		}
 	
-		GameObject newBlockRoot = (GameObject)Object.Instantiate(productPrefab);
+		GameObject newBlockRoot = Object.Instantiate(productPrefab);
 		clSwipeControlBlock newScript = newBlockRoot.GetComponent<clSwipeControlBlock>();
 		if (newScript==null)
 		{
@@ -342,7 +342,7 @@ public class clSubThemeSelect : clSubMenu
 		
 		// The block's index is read after AppendCustomBlock, so SetParameters gets whatever index
 		// the block holds once appended.
-		newProductBlock.SetParameters(newScript.index, productID_0, isLastProduct);
+		newProductBlock.SetParameters(newScript.index, productID, isLastProduct);
 
 		return newScript;
 	}
@@ -380,7 +380,7 @@ public class clSubThemeSelect : clSubMenu
 		// Mission event 6 is raised only when the theme on leaving differs from the one recorded
 		// in Start.
 		if (clThemeManager.GetInstance().currentTheme != themeUponEntering)
-			clMissionSystem.NotifyMissionEvent(6, 1, null);
+			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_THEME_SELECT, 1, null);
 	}
 	
 

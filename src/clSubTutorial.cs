@@ -42,7 +42,7 @@ public class clSubTutorial : clSubMenu
 		if(willDie) return;
 		
 		tutorialAnimator.SetInteger("pTutorialAnimState",1);
-		clGameRefs.pSoundManager.mPlaySound(18);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HAND_TOUCH);
 	}
 	
 	public void mPlayerStops()
@@ -55,7 +55,7 @@ public class clSubTutorial : clSubMenu
 	
 	void Start()
 	{
-		txtLocGotIt.text = clLocStrings.cLST_TUTORIAL_GOT_IT[(int)clGameData.pLocalization.pLanguageIdx];
+		txtLocGotIt.text = clLocStrings.cLST_TUTORIAL_GOT_IT[clGameData.pLocalization.pLanguageIdx];
 		
 		if(clGameData.pLocalization.pLanguageIdx > instructions.Length - 1)
 		{
@@ -63,7 +63,7 @@ public class clSubTutorial : clSubMenu
 		}
 		else
 		{
-			instructions[(int)clGameData.pLocalization.pLanguageIdx].SetActive(true);
+			instructions[clGameData.pLocalization.pLanguageIdx].SetActive(true);
 		}
 		tutorialAnimator.SetInteger("pTutorialAnimState",0);
 	}
